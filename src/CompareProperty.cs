@@ -11,7 +11,7 @@ internal partial class CompareProperty : IComparer
     public string property_name;
     public IComparer value_comparer;
     /// <summary>
-    /// Not assigned by the constructor, so it stays null until set elsewhere.
+    /// Not assigned by the constructor; Compare looks the property up on first use.
     /// </summary>
     private PropertyInfo p;
 
@@ -24,5 +24,26 @@ internal partial class CompareProperty : IComparer
         IgnoreCase = ci_p;
         property_name = property_name_p;
         value_comparer = value_comparer_p;
+    }
+
+    /// <summary>
+    /// Compares the property_name values of two items: through value_comparer when one is given,
+    /// else ignoring case for strings when IgnoreCase is set, else by the values' own ordering.
+    /// Descending reverses the result.
+    /// </summary>
+    public int Compare(object x, object y)
+    {
+        if (p == null)
+            p = x.GetType().GetProperty(property_name);
+        object x_value = p.GetValue(x, null);
+        object y_value = p.GetValue(y, null);
+        int result;
+        if (value_comparer != null)
+            result = value_comparer.Compare(x_value, y_value);
+        else if (IgnoreCase)
+            result = CaseInsensitiveComparer.Default.Compare(x_value, y_value);
+        else
+            result = Comparer.Default.Compare(x_value, y_value);
+        return direction == ListSortDirection.Descending ? -result : result;
     }
 }

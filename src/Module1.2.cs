@@ -589,11 +589,6 @@ internal unsafe partial class Module1
   {
     fav();
   }
-  [return: MarshalAs(UnmanagedType.U1)]
-  internal static bool LessComparable(IComparable _Left, IComparable _Right)
-  {
-    return (_Left.CompareTo(_Right) < 0 ? 1 : 0) != 0;
-  }
 
   /// <summary>
   /// The dialog lives behind a GCHandle stored as an int at offset 140; SetMsiFilesDlg writes the
@@ -634,14 +629,7 @@ internal unsafe partial class Module1
     fav();
   }
 
-  [return: MarshalAs(UnmanagedType.U1)]
-  internal static bool LessFileItem(FileItem _Left, FileItem _Right) => LessComparable((IComparable) _Left, (IComparable) _Right);
 
-  [return: MarshalAs(UnmanagedType.U1)]
-  internal static bool LessInt(int _Left, int _Right)
-  {
-    return _Left < _Right;
-  }
 
   internal static int MessageBox(
     HWND__* hWnd,
@@ -909,45 +897,6 @@ internal unsafe partial class Module1
   internal static IndexArn* GetDlgDirectoryIndex(DlgToTableBroker* RO_this) => (IndexArn*)((byte*)RO_this + 96);
   internal static IndexAru* GetDlgFeatureIndex(DlgToTableBroker* RO_this) => (IndexAru*)((byte*)RO_this + 120);
 
-  [return: MarshalAs(UnmanagedType.U1)]
-  internal static bool LessIgnoreCase(string l, string r) => StringComparer.InvariantCultureIgnoreCase.Compare(l, r) < 0;
-  /// <summary>
-  /// Links a directory entry to its target item and to a source item under "SourceDir". Both items
-  /// then refresh their has-files state. When recurse is set, every child is mapped the same way.
-  /// </summary>
-  internal static void MapDirectoryTree(DirectoryTableItem item, SourceDirectoryMap source_map, TargetDirectoryMap target_map, SourceDirectoryItem source_root, TargetDirectoryItem target_root, [MarshalAs(UnmanagedType.U1)] bool recurse)
-  {
-    string text = item.SourcePath;
-    // An empty source path maps to the root "SourceDir" itself rather than "SourceDir\".
-    if (text.Length == 0)
-      text = "SourceDir";
-    else
-      text = "SourceDir\\" + text;
-    TargetDirectoryItem targetItem = FindOrCreateTargetDirectory(item.TargetPath, target_root, target_map);
-    SourceDirectoryItem sourceItem = FindOrCreateSourceDirectory(text, source_root, source_map);
-    item.TargetItem = targetItem;
-    item.SourceItem = sourceItem;
-    targetItem.DirItems.Add(item);
-    targetItem.UpdateHasFiles();
-    sourceItem.DirItems.Add(item);
-    sourceItem.UpdateHasFiles();
-    if (!recurse)
-      return;
-    IEnumerator<DirectoryTableItem> enumerator = item.Children.GetEnumerator();
-    try
-    {
-      while (enumerator.MoveNext())
-      {
-        DirectoryTableItem current = enumerator.Current;
-        MapDirectoryTree(current, source_map, target_map, source_root, target_root, true);
-      }
-    }
-    finally
-    {
-      if (enumerator != null)
-        enumerator.Dispose();
-    }
-  }
   internal static void DestroyChangeComponent(FileRow.change_component_row* RO_this)
   {
     Reset((pv*)RO_this);

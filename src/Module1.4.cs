@@ -826,68 +826,6 @@ internal partial class Module1
         return ((boost.multi_index.detail.IndexAzq *)((container != null) ? ((nint)container + 12) : (nint)0));
     }
 
-    /// <summary>
-    /// Returns the item already mapped to the full path if there is one; otherwise it creates the
-    /// item, recursing first so that every missing ancestor exists before the child is attached.
-    /// Each created path is inserted into the map, so a later call for any prefix is satisfied by
-    /// the lookup and does not create a second folder.
-    /// </summary>
-    internal static InstEdNET.TargetDirectoryItem FindOrCreateTargetDirectory(string path, InstEdNET.TargetDirectoryItem root, cliext.TargetDirectoryMap map)
-    {
-        string[] parts = path.Split(new char[] { '\\' });
-        Microsoft.VisualC.StlClr.GenericPair<cliext.TargetDirectoryIterator,  bool> insertResult = null;
-        cliext.impl.TargetDirectoryTree findTree = ((cliext.impl.TargetDirectoryTree)map);
-        cliext.impl.TargetDirectoryTree endTree = ((cliext.impl.TargetDirectoryTree)map);
-        cliext.TargetDirectoryIterator found = findTree.find(path);
-        cliext.TargetDirectoryIterator end = endTree.end();
-        if (found.op_Inequality(ref end)) {
-            return found.get_ref().second;
-        }
-
-        int count = parts.Length;
-        // A path with a single segment hangs directly under the root. For "A\B\C" the parent is
-        // built from "A\B", which in turn is built from "A" under the root. Split never returns an
-        // empty array, so count is at least 1 here, and an empty string yields one empty segment
-        // placed under the root.
-        InstEdNET.TargetDirectoryItem parent = (count == 1 ? root : FindOrCreateTargetDirectory(string.Join("\\", parts, 0, count - 1), root, map));
-        InstEdNET.TargetDirectoryItem item = new InstEdNET.TargetDirectoryItem();
-        string name = (count == 0 ? string.Empty : parts[count - 1]);
-        item.Name = name;
-        // The child is attached to its parent before the map insert, so a lookup that succeeds
-        // always returns an item that is already linked into the tree.
-        parent.AddChild(item);
-        ((cliext.impl.TargetDirectoryTreeBase)map).insert(ref insertResult, cliext.impl.TargetDirectoryTraits.make_value(path, item));
-        return item;
-    }
-
-    /// <summary>
-    /// Mirrors FindOrCreateTargetDirectory for the source tree. The same rules apply: the existing
-    /// entry is returned first, missing ancestors are created recursively, and the map is keyed by
-    /// the full backslash path.
-    /// </summary>
-    internal static InstEdNET.SourceDirectoryItem FindOrCreateSourceDirectory(string path, InstEdNET.SourceDirectoryItem root, cliext.SourceDirectoryMap map)
-    {
-        string[] parts = path.Split(new char[] { '\\' });
-        Microsoft.VisualC.StlClr.GenericPair<cliext.SourceDirectoryIterator,  bool> insertResult = null;
-        cliext.impl.SourceDirectoryTree findTree = ((cliext.impl.SourceDirectoryTree)map);
-        cliext.impl.SourceDirectoryTree endTree = ((cliext.impl.SourceDirectoryTree)map);
-        cliext.SourceDirectoryIterator found = findTree.find(path);
-        cliext.SourceDirectoryIterator end = endTree.end();
-        if (found.op_Inequality(ref end)) {
-            return found.get_ref().second;
-        }
-
-        int count = parts.Length;
-        // A single segment attaches to the root. Longer paths recurse on the prefix without the
-        // last segment, so "X\Y" creates or finds "X" first.
-        InstEdNET.SourceDirectoryItem parent = (count == 1 ? root : FindOrCreateSourceDirectory(string.Join("\\", parts, 0, count - 1), root, map));
-        InstEdNET.SourceDirectoryItem item = new InstEdNET.SourceDirectoryItem();
-        string name = (count == 0 ? string.Empty : parts[count - 1]);
-        item.Name = name;
-        parent.AddChild(item);
-        ((cliext.impl.SourceDirectoryTreeBase)map).insert(ref insertResult, cliext.impl.SourceDirectoryTraits.make_value(path, item));
-        return item;
-    }
 
     internal static unsafe boost.multi_index.detail.SubIndexView *AsAubView(boost.multi_index.IndexAru *container)
     {

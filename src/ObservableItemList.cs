@@ -23,6 +23,12 @@ internal class ObservableItemList :
     IStableSortable,
     IDisposable
 {	// wrap std::list<DirectoryTableItem> container as IList
+    public ObservableItemList()
+    {	// construct over an empty list
+        _container = new cliext.CloneableItemList();
+        _ilist = _container;
+    }
+
     public virtual System.Collections.Generic.IEnumerator<DirectoryTableItem> GetEnumerator()
     {	// assemble an IEnumerator wrapper and return it
         return (_ilist.GetEnumerator());
@@ -194,4 +200,13 @@ internal class ObservableItemList :
 
     public void DoNothing()
     { }
+
+    public void stable_sort(System.Collections.IComparer comparer)
+    {	// reorder the values in place; equal values keep their order
+        DirectoryTableItem[] sorted = this.OrderBy(item => item, Comparer<DirectoryTableItem>.Create((x, y) => comparer.Compare(x, y))).ToArray();
+        int i = 0;
+        cliext.DirectoryTableItemIterator last = _container.end();
+        for (cliext.DirectoryTableItemIterator it = _container.begin(); it.op_Inequality(ref last); it = cliext.DirectoryTableItemIterator.op_Increment(ref it))
+            it.get_ref() = sorted[i++];
+    }
 }

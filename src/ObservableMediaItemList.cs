@@ -11,6 +11,12 @@ using Microsoft.VisualC.StlClr;
 internal class ObservableMediaItemList : IList<InstEdNET.MediaItem>, INotifyCollectionChanged, IStableSortable, System.IDisposable
 {	// wrap StlClr::list<Value> as mutable ICollection
 private readonly cliext.MediaItemListContainer _container;
+public ObservableMediaItemList()
+	{	// construct over an empty list
+	this._container = new cliext.MediaItemListContainer();
+	this._ilist = this._container;
+	}
+
 private ICollection<InstEdNET.MediaItem> _ilist;	// pointer to interface to wrapped container
 public virtual System.Collections.Generic.IEnumerator<InstEdNET.MediaItem> GetEnumerator()
 	{	// return wrapped enumerator
@@ -184,4 +190,13 @@ public void Dispose()
 
 public void DoNothing()
 	{}
+
+public void stable_sort(System.Collections.IComparer comparer)
+	{	// reorder the values in place; equal values keep their order
+	InstEdNET.MediaItem[] sorted = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(this, item => item, Comparer<InstEdNET.MediaItem>.Create((x, y) => comparer.Compare(x, y))));
+	int i = 0;
+	cliext.MediaItemIterator _Last = this._container.end();
+	for (cliext.MediaItemIterator _It = this._container.begin(); _It.op_Inequality(ref _Last); _It = cliext.MediaItemIterator.op_Increment(ref _It))
+		_It.get_ref() = sorted[i++];
+	}
 };

@@ -24,8 +24,8 @@ namespace cliext
 
             public OrderedMapImpl()
             {
-                // Without a predicate, keys are ordered by Module1.StringLessThan.
-                comp = Module1.StringLessThan;
+                // Without a predicate, keys are ordered by Module1.LessIgnoreCase.
+                comp = Module1.LessIgnoreCase;
                 _Multi = false;
             }
 

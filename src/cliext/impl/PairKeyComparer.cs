@@ -14,8 +14,8 @@ namespace cliext.impl
 
 		public PairKeyComparer()
 		{	// construct with the default string ordering
-			// Without a predicate, keys are ordered by Module1.StringLessThan.
-			comp = new BinaryDelegate<string, string, bool>(Module1.StringLessThan);
+			// Without a predicate, keys are ordered by Module1.LessIgnoreCase.
+			comp = new BinaryDelegate<string, string, bool>(Module1.LessIgnoreCase);
 			// False means the map keeps at most one element per key, so a second insert with an
 			// equal key is not added.
 			this._Multi = false;

@@ -134,6 +134,12 @@ internal class ObservableFileItemList : System.Collections.Generic.IList<FileIte
     private ICollection<FileItem> _ilist;
     private NotifyCollectionChangedEventHandler _collection_changed_handler;
 
+    public ObservableFileItemList()
+    {
+        _container = new FileItemContainer();
+        _ilist = _container;
+    }
+
     public virtual IEnumerator<FileItem> GetEnumerator()
     {
         return _ilist.GetEnumerator();
@@ -276,6 +282,18 @@ internal class ObservableFileItemList : System.Collections.Generic.IList<FileIte
 
     public void Refresh()
     {
+    }
+
+    public void stable_sort(IComparer comparer)
+    {
+        // Enumerable.OrderBy is a stable sort; the sorted values are written back node by node.
+        FileItem[] sorted = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(this, item => item, Comparer<FileItem>.Create((x, y) => comparer.Compare(x, y))));
+        int index = 0;
+        FileItemIterator last = _container.end();
+        for (FileItemIterator iter = _container.begin(); iter.op_Inequality(ref last); iter = FileItemIterator.op_Increment(ref iter))
+        {
+            iter.get_ref() = sorted[index++];
+        }
     }
 
     protected virtual void Dispose(bool disposing)
