@@ -590,17 +590,6 @@ internal unsafe partial class Module1
     fav();
   }
 
-  /// <summary>
-  /// The dialog lives behind a GCHandle stored as an int at offset 140; SetMsiFilesDlg writes the
-  /// same slot.
-  /// </summary>
-  internal static MSIFilesDlg GetMsiFilesDlg(DlgToTableBroker* RO_this) => ResolveDialogHandle((NativeRef*)((byte*)RO_this + 140));
-
-  /// <summary>
-  /// The int is read back as a GCHandle's IntPtr, so the slot must hold a live handle or Target
-  /// fails.
-  /// </summary>
-  internal static MSIFilesDlg ResolveDialogHandle(NativeRef* RO_this) => (MSIFilesDlg)((GCHandle)new IntPtr(*(int*)RO_this)).Target;
 
   internal static void InitPairValue(
     ref KeyListPair RO_unnamed_parameter1,
@@ -885,10 +874,6 @@ internal unsafe partial class Module1
   internal static HashTableZe* GetFeatureComponentsIndex(FeatureComponentsTableIndex* RO_this) => AsZeView((IndexQk*)((byte*)RO_this + 4));
   internal static IndexAep* GetFeatureComponentsIndexByKey(FeatureComponentsTableIndex* RO_this) => AsAepView((IndexQk*)((byte*)RO_this + 4));
   internal static ace* GetFeatureComponentsIndexByComponent(FeatureComponentsTableIndex* RO_this) => AsAceView((IndexQk*)((byte*)RO_this + 4));
-  internal static void SetMsiFilesDlg(DlgToTableBroker* RO_this, MSIFilesDlg dlg)
-  {
-    SetDialogTarget((NativeRef*)((byte*)RO_this + 140), dlg);
-  }
 
 
 

@@ -149,9 +149,6 @@ internal partial class Module1 {
         eqc((std.KeyMi*)b);
     }
 
-    internal static unsafe void CloseFilesDialog(InstEdNET.DlgToTableBroker* b, EditableMsiFileTab* c) {
-        GetDialogTarget((msclr.NativeRef*)((byte*)b + 136)).Close();
-    }
 
     internal static unsafe void ReleaseListAllocator(std.ash* b) {
         fzd((std.ListAllocator*)b);
@@ -584,41 +581,6 @@ internal partial class Module1 {
         return c;
     }
 
-    [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe msclr.NativeRef* AllocateDialogHandle(msclr.NativeRef* b) {
-        var gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *(int*)b = (int)(System.IntPtr)gcHandle;
-
-        return b;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeDialogHandle(msclr.NativeRef* b) {
-        System.IntPtr pv = new System.IntPtr(*(int*)b);
-        var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
-        gcHandle.Free();
-
-        *(int*)b = 0;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe msclr.NativeRef* SetDialogTarget(msclr.NativeRef* b, InstEdNET.MSIFilesDlg t) {
-        System.IntPtr pv = new System.IntPtr(*(int*)b);
-        var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
-        gcHandle.Target = (object)t;
-
-        return b;
-    }
-
-    /// <summary>
-    /// Returns null while the handle has no target yet.
-    /// </summary>
-    internal static unsafe InstEdNET.MSIFilesDlg GetDialogTarget(msclr.NativeRef* b) {
-        System.IntPtr pv = new System.IntPtr(*(int*)b);
-        var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
-        
-        return (InstEdNET.MSIFilesDlg)gcHandle.Target;
-    }
 
     internal static unsafe InstEdNET.FileRow* GetFileRow(boost.multi_index.detail.qx* b) {
         return (InstEdNET.FileRow*)(*(int*)b);

@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows;
 using Microsoft.VisualC.StlClr.Generic;
 using InstEdNET;
 using cliext;
 using cliext.impl;
+using msclr;
 
 /// <summary>
 /// The part of Module1 that the plug-in's windows and lists call: orderings, the directory tree
@@ -74,6 +79,7 @@ internal unsafe partial class Module1
         ((cliext.impl.SourceDirectoryTreeBase)map).insert(ref insertResult, cliext.impl.SourceDirectoryTraits.make_value(path, item));
         return item;
     }
+
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool LessComparable(IComparable _Left, IComparable _Right)
   {
@@ -190,5 +196,423 @@ internal unsafe partial class Module1
         std.PointerSwap _Tmp = *_Left;
         *_Left = *_Right;
         *_Right = _Tmp;
+    }
+
+  /// <summary>
+  /// The dialog lives behind a GCHandle stored as an int at offset 140; SetMsiFilesDlg writes the
+  /// same slot.
+  /// </summary>
+  internal static MSIFilesDlg GetMsiFilesDlg(DlgToTableBroker* RO_this) => ResolveDialogHandle((NativeRef*)((byte*)RO_this + 140));
+
+  /// <summary>
+  /// The int is read back as a GCHandle's IntPtr, so the slot must hold a live handle or Target
+  /// fails.
+  /// </summary>
+  internal static MSIFilesDlg ResolveDialogHandle(NativeRef* RO_this) => (MSIFilesDlg)((GCHandle)new IntPtr(*(int*)RO_this)).Target;
+
+  internal static void SetMsiFilesDlg(DlgToTableBroker* RO_this, MSIFilesDlg dlg)
+  {
+    SetDialogTarget((NativeRef*)((byte*)RO_this + 140), dlg);
+  }
+    internal static unsafe void CloseFilesDialog(InstEdNET.DlgToTableBroker* b, EditableMsiFileTab* c) {
+        GetDialogTarget((msclr.NativeRef*)((byte*)b + 136)).Close();
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe msclr.NativeRef* AllocateDialogHandle(msclr.NativeRef* b) {
+        var gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)b = (int)(System.IntPtr)gcHandle;
+
+        return b;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeDialogHandle(msclr.NativeRef* b) {
+        System.IntPtr pv = new System.IntPtr(*(int*)b);
+        var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
+        gcHandle.Free();
+
+        *(int*)b = 0;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe msclr.NativeRef* SetDialogTarget(msclr.NativeRef* b, InstEdNET.MSIFilesDlg t) {
+        System.IntPtr pv = new System.IntPtr(*(int*)b);
+        var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
+        gcHandle.Target = (object)t;
+
+        return b;
+    }
+
+    /// <summary>
+    /// Returns null while the handle has no target yet.
+    /// </summary>
+    internal static unsafe InstEdNET.MSIFilesDlg GetDialogTarget(msclr.NativeRef* b) {
+        System.IntPtr pv = new System.IntPtr(*(int*)b);
+        var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
+        
+        return (InstEdNET.MSIFilesDlg)gcHandle.Target;
+    }
+
+    // The host's side: the entry the host calls with its tab, and what the windows call back.
+
+    /// <summary>
+    /// Opens the File Manager on the host's tab and returns the view the host keeps for it. The
+    /// broker lives in native memory with the window's GCHandle at +140.
+    /// </summary>
+    public static IAttachToFileTab* open_files_dlg(EditableMsiFileTab* tab)
+    {
+        DlgToTableBroker* broker = (DlgToTableBroker*)Marshal.AllocHGlobal(sizeof(DlgToTableBroker));
+        *broker = new DlgToTableBroker();
+        broker->tab = tab;
+        AllocateDialogHandle((NativeRef*)((byte*)broker + 140));
+        MSIFilesDlg dlg = new MSIFilesDlg(tab, &tab->paths, broker);
+        SetMsiFilesDlg(broker, dlg);
+        LifetimeSupport.window_list.Add(dlg);
+        dlg.Show();
+        return dlg.plugin_interface();
+    }
+
+    /// <summary>
+    /// The File Manager is closing: its GCHandle is freed and the tab forgets it. The window's
+    /// DialogBrokerHandle frees the broker itself afterwards.
+    /// </summary>
+    internal static void close_files_dlg(DlgToTableBroker* b)
+    {
+        FreeDialogHandle((NativeRef*)((byte*)b + 140));
+        b->tab->files_dlg = null;
+    }
+
+    [DllImport("user32.dll")]
+    internal static extern short GetKeyState(int nVirtKey);
+
+    internal static void delete(void* p)
+    {
+        Marshal.FreeHGlobal((IntPtr)p);
+    }
+
+    internal static void DestroyFeatureIndex(FeatureTableIndex* index)
+    {
+        GCHandle.FromIntPtr(index->items).Free();
+    }
+
+    internal static void show_feature_references(DlgToTableBroker* b, string feature)
+    {
+        b->tab->package().show_feature_references(feature);
+    }
+
+    /// <summary>
+    /// Adds files dropped on a directory to the package. Additions with an error are listed and
+    /// left out, the user picks their feature, and each remaining file gets its table rows and
+    /// appears in its directory in both trees.
+    /// </summary>
+    internal static void files_dropped(DlgToTableBroker* b, DirectoryTableItem dir, FileAdditionList adds)
+    {
+        MSIFilesDlg dlg = GetMsiFilesDlg(b);
+        string errors = "";
+        foreach (FileAddition a in adds)
+            if (a.error.Length != 0)
+                errors += a.machine_path + ": " + a.error + Environment.NewLine;
+        if (errors.Length != 0)
+        {
+            ErrorDlg error_dlg = new ErrorDlg(errors);
+            error_dlg.Owner = dlg;
+            error_dlg.ShowDialog();
+            adds.RemoveAll(a => a.error.Length != 0);
+        }
+        if (adds.Count == 0)
+            return;
+
+        string feature;
+        using (FeaturesDlg features_dlg = new FeaturesDlg(b, FeaturesDlg.Mode.SELECT))
+        {
+            features_dlg.Owner = dlg;
+            if (features_dlg.ShowDialog() != true || features_dlg.tv_features.SelectedItem == null)
+                return;
+            feature = ((FeatureTreeItem)features_dlg.tv_features.SelectedItem).Identifier;
+        }
+
+        InstEd.MsiPackage package = b->tab->package();
+        FillFileAdditions(package, dir.Name, dir.SourcePath, dir.TargetPath, feature, adds);
+        foreach (FileAddition a in adds)
+        {
+            string[] file_row = AddFileAdditionRows(package, a);
+            if (file_row != null)
+                AddFileItem(dlg, package, file_row);
+        }
+    }
+
+    /// <summary>
+    /// Fills each addition to the directory: File and Component keys unique in their tables, a
+    /// short name unique in the directory, its paths in the source tree and the target, the feature,
+    /// and the cabinet of the last Media row ("#Data1.cab" when there is none), with the lists
+    /// that its IsNew flags are read against.
+    /// </summary>
+    internal static void FillFileAdditions(InstEd.MsiPackage package, string directory, string source_path, string target_path, string feature, List<FileAddition> adds)
+    {
+        List<string> components = package.rows("Component").Where(row => package.field("Component", row, "Directory_") == directory).Select(row => row[0]).ToList();
+        List<string> short_names = package.rows("File").Where(row => components.Contains(package.field("File", row, "Component_")))
+            .Select(row => package.field("File", row, "FileName").Split('|')[0].ToUpperInvariant()).ToList();
+        List<string> file_keys = package.rows("File").Select(row => row[0]).ToList();
+        List<string> component_keys = package.rows("Component").Select(row => row[0]).ToList();
+        List<string> cabinets = package.rows("Media").Select(row => package.field("Media", row, "Cabinet")).ToList();
+        string[] last_media = SortedMedia(package).LastOrDefault();
+        foreach (FileAddition a in adds)
+        {
+            a.feature = feature;
+            a.available_components = components;
+            a.existing_file_identifiers = new List<string>(file_keys);
+            a.file_table_entry = UniqueKey(a.LocalFilename, file_keys);
+            a.component_table_entry = UniqueKey(a.LocalFilename, component_keys);
+            a.short_filename = ShortName(a.LocalFilename, short_names);
+            a.available_cabinet_names = cabinets;
+            a.media_table_entry = last_media != null ? package.field("Media", last_media, "Cabinet") : "#Data1.cab";
+            a.source_path = Path.Combine(package.folder, source_path, package.uses_short_names() ? a.short_filename : a.LocalFilename);
+            a.target_path = target_path + "\\" + a.LocalFilename;
+            a.src_file_exists = File.Exists(a.source_path);
+        }
+    }
+
+    /// <summary>
+    /// Adds the rows that the addition's IsNew flags call for, with the next Sequence: a Media row
+    /// for a new cabinet, else its cabinet's last Media row ends at the new Sequence; a Component
+    /// row in the directory, keyed by the file, and its FeatureComponents row for a new component;
+    /// and the File row, which is returned (null when its key is not new). A file that is not in
+    /// the source tree yet is copied there first.
+    /// </summary>
+    internal static string[] AddFileAdditionRows(InstEd.MsiPackage package, FileAddition a)
+    {
+        if (!a.IsNewFileTableEntry)
+            return null;
+        if (!a.SourceFileExists)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(a.source_path));
+            File.Copy(a.machine_path, a.source_path);
+        }
+        int sequence = 1 + package.rows("File").Select(row => int.Parse(package.field("File", row, "Sequence")))
+            .Concat(package.rows("Media").Select(row => int.Parse(package.field("Media", row, "LastSequence")))).DefaultIfEmpty(0).Max();
+        if (a.IsNewMediaTableEntry)
+        {
+            int disk = 1 + package.rows("Media").Select(row => int.Parse(row[0])).DefaultIfEmpty(0).Max();
+            package.add_row("Media", disk.ToString(), sequence.ToString(), "", a.media_table_entry, "", "");
+        }
+        else
+        {
+            string[] media = SortedMedia(package).Last(row => package.field("Media", row, "Cabinet") == a.media_table_entry);
+            package.set_field("Media", media, "LastSequence", sequence.ToString());
+        }
+        if (a.IsNewComponent)
+        {
+            package.add_row("Component", a.component_table_entry, Guid.NewGuid().ToString("B").ToUpperInvariant(), a.directory_table_entry, "0", "", a.file_table_entry);
+            package.add_row("FeatureComponents", a.feature, a.component_table_entry);
+        }
+        string file_name = a.short_filename == a.LocalFilename ? a.LocalFilename : a.short_filename + "|" + a.LocalFilename;
+        string[] file_row = { a.file_table_entry, a.component_table_entry, file_name, new FileInfo(a.machine_path).Length.ToString(), "", "", "", sequence.ToString() };
+        package.add_row("File", file_row);
+        return file_row;
+    }
+
+    /// <summary>
+    /// A table key made from a name: characters that a key can't hold become '_', a key that does
+    /// not start with a letter or '_' gets one, and a key already taken gets "_2", "_3"... The key
+    /// is added to taken.
+    /// </summary>
+    internal static string UniqueKey(string name, List<string> taken)
+    {
+        StringBuilder key = new StringBuilder();
+        foreach (char c in name)
+            key.Append(c < 128 && (char.IsLetterOrDigit(c) || c == '_' || c == '.') ? c : '_');
+        if (key.Length == 0 || !(char.IsLetter(key[0]) || key[0] == '_'))
+            key.Insert(0, '_');
+        string unique = key.ToString();
+        for (int i = 2; taken.Contains(unique); ++i)
+            unique = key + "_" + i;
+        taken.Add(unique);
+        return unique;
+    }
+
+    /// <summary>
+    /// An 8.3 name for a long name, unique among the directory's short names (held in upper case).
+    /// A name that is 8.3 already is kept; any other becomes the start of its base name and "~n",
+    /// eight characters at most, and the first three characters of its extension, in upper case and
+    /// without characters that short names can't hold: "Read Me.text" gives "README~1.TEX".
+    /// </summary>
+    internal static string ShortName(string name, List<string> taken)
+    {
+        int dot = name.LastIndexOf('.');
+        string base_name = dot < 0 ? name : name.Substring(0, dot);
+        string extension = dot < 0 ? "" : name.Substring(dot + 1);
+        string short_name = name;
+        if (base_name.Length == 0 || base_name.Length > 8 || extension.Length > 3 || ShortNameChars(base_name) != base_name
+            || ShortNameChars(extension) != extension || taken.Contains(name.ToUpperInvariant()))
+        {
+            base_name = ShortNameChars(base_name).ToUpperInvariant();
+            extension = ShortNameChars(extension).ToUpperInvariant();
+            extension = extension.Length > 3 ? "." + extension.Substring(0, 3) : extension.Length > 0 ? "." + extension : "";
+            for (int n = 1; short_name == name || taken.Contains(short_name); ++n)
+            {
+                string tail = "~" + n;
+                short_name = (base_name.Length > 8 - tail.Length ? base_name.Substring(0, 8 - tail.Length) : base_name) + tail + extension;
+            }
+        }
+        taken.Add(short_name.ToUpperInvariant());
+        return short_name;
+    }
+
+    static string ShortNameChars(string name)
+    {
+        return new string(name.Where(c => c < 128 && (char.IsLetterOrDigit(c) || "!#$%&'()-@^_`{}~".IndexOf(c) >= 0)).ToArray());
+    }
+
+    /// <summary>
+    /// The Media rows in sequence order (by LastSequence, then DiskId).
+    /// </summary>
+    internal static List<string[]> SortedMedia(InstEd.MsiPackage package)
+    {
+        return package.rows("Media").OrderBy(row => int.Parse(package.field("Media", row, "LastSequence"))).ThenBy(row => int.Parse(row[0])).ToList();
+    }
+
+    /// <summary>
+    /// The Media row whose sequence range holds the Sequence: the first whose LastSequence is not
+    /// below it; null when the Sequence is past every row.
+    /// </summary>
+    internal static string[] MediaOfSequence(InstEd.MsiPackage package, int sequence)
+    {
+        return SortedMedia(package).FirstOrDefault(row => int.Parse(package.field("Media", row, "LastSequence")) >= sequence);
+    }
+
+    /// <summary>
+    /// Adds a FileItem for the File row to the directory of its component, and to the media whose
+    /// sequence range holds it.
+    /// </summary>
+    internal static FileItem AddFileItem(MSIFilesDlg dlg, InstEd.MsiPackage package, string[] file_row)
+    {
+        string[] component = package.find("Component", package.field("File", file_row, "Component_"));
+        DirectoryTableItem dir = dlg.find_dir(package.field("Component", component, "Directory_"));
+        string[] names = package.field("File", file_row, "FileName").Split('|');
+        FileItem file = new FileItem();
+        file.Identifier = file_row[0];
+        file.Component = component[0];
+        file.Directory = dir.Name;
+        file.TargetFilename = names[names.Length - 1];
+        file.SourceFilename = dlg.use_short_names ? names[0] : names[names.Length - 1];
+        file.TargetPath = dir.TargetPath + "\\" + file.TargetFilename;
+        file.SourcePath = Path.Combine(package.folder, dir.SourcePath, file.SourceFilename);
+        string[] media_row = MediaOfSequence(package, int.Parse(package.field("File", file_row, "Sequence")));
+        if (media_row != null)
+        {
+            MediaItem media = dlg.media_items.FirstOrDefault(m => m.Identifier == int.Parse(media_row[0]));
+            if (media == null)
+            {
+                media = new MediaItem();
+                media.Identifier = int.Parse(media_row[0]);
+                media.Cabinet = package.field("Media", media_row, "Cabinet");
+                dlg.media_items.Add(media);
+            }
+            file.MediaItems.Add(media);
+            media.FileItems.Add(file);
+        }
+        dir.AddFileItem(file);
+        return file;
+    }
+
+    /// <summary>
+    /// Opens the Media Manager on the package's media and all its files.
+    /// </summary>
+    internal static void manage_media(DlgToTableBroker* b)
+    {
+        MSIFilesDlg dlg = GetMsiFilesDlg(b);
+        ObservableFileItemList all_files = new ObservableFileItemList();
+        DirectoryTableIterator end = dlg.dir_map.end();
+        for (DirectoryTableIterator it = dlg.dir_map.begin(); it.op_Inequality(ref end); it = DirectoryTableIterator.op_Increment(ref it))
+            foreach (FileItem file in it.get_ref().second.FileItems)
+                all_files.Add(file);
+        MediaDlg media_dlg = new MediaDlg(b, dlg.media_items, all_files);
+        media_dlg.Owner = dlg;
+        media_dlg.ShowDialog();
+    }
+
+    /// <summary>
+    /// Moves the files to the target media: the File table's sequences are renumbered to match,
+    /// the files leave their media's file lists for the target's, and the media they left and the
+    /// target are marked Changed.
+    /// </summary>
+    internal static void reassign_files_to_media(DlgToTableBroker* b, MediaDlg dlg, MediaItem target, List<FileItem> files)
+    {
+        RenumberSequences(b->tab->package(), files.Select(file => file.Identifier).ToList(), target.Identifier.Value);
+        foreach (FileItem file in files)
+        {
+            foreach (MediaItem source in file.MediaItems)
+            {
+                source.FileItems.Remove(file);
+                source.Changed = true;
+                source.OnPropertyChanged("FileItemsCount");
+            }
+            file.MediaItems.Clear();
+            file.MediaItems.Add(target);
+            target.FileItems.Add(file);
+            file.OnPropertyChanged("Cabinet");
+        }
+        target.Changed = true;
+        target.OnPropertyChanged("FileItemsCount");
+    }
+
+    /// <summary>
+    /// Puts the moved File rows in the target Media row and renumbers every Sequence from 1 so that
+    /// each Media row, in sequence order, holds a run of files ending at its LastSequence. Files
+    /// keep their order within a Media row (by their old Sequence); files past every Media row stay
+    /// last.
+    /// </summary>
+    internal static void RenumberSequences(InstEd.MsiPackage package, List<string> moved, int target_disk)
+    {
+        List<string[]> media = SortedMedia(package);
+        int target = media.FindIndex(row => row[0] == target_disk.ToString());
+        var files = package.rows("File")
+            .Select(row => new { row, sequence = int.Parse(package.field("File", row, "Sequence")) })
+            .Select(f => new { f.row, f.sequence, media = moved.Contains(f.row[0]) ? target : MediaIndex(media, package, f.sequence) })
+            .OrderBy(f => f.media).ThenBy(f => f.sequence).ToList();
+        int sequence = 0;
+        int m = 0;
+        foreach (var f in files)
+        {
+            for (; m < f.media; ++m)
+                package.set_field("Media", media[m], "LastSequence", sequence.ToString());
+            package.set_field("File", f.row, "Sequence", (++sequence).ToString());
+        }
+        for (; m < media.Count; ++m)
+            package.set_field("Media", media[m], "LastSequence", sequence.ToString());
+    }
+
+    static int MediaIndex(List<string[]> media, InstEd.MsiPackage package, int sequence)
+    {
+        int index = media.FindIndex(row => int.Parse(package.field("Media", row, "LastSequence")) >= sequence);
+        return index < 0 ? media.Count : index;
+    }
+
+    /// <summary>
+    /// Has the host rebuild each changed media's cabinet from its files' source paths, in sequence
+    /// order; media without a cabinet hold no files to build. A cabinet that fails is reported and
+    /// stays Changed.
+    /// </summary>
+    internal static void rebuild_media(DlgToTableBroker* b, List<MediaItem> media_items)
+    {
+        InstEd.MsiPackage package = b->tab->package();
+        foreach (MediaItem media in media_items)
+        {
+            if (string.IsNullOrEmpty(media.Cabinet))
+                continue;
+            List<KeyValuePair<string, string>> files = media.FileItems
+                .OrderBy(file => int.Parse(package.field("File", package.find("File", file.Identifier), "Sequence")))
+                .Select(file => new KeyValuePair<string, string>(file.Identifier, file.SourcePath)).ToList();
+            try
+            {
+                package.build_cabinet(media.Cabinet, files);
+                media.Changed = false;
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("The cabinet " + media.Cabinet + " was not rebuilt:" + Environment.NewLine + Environment.NewLine + e.Message, "Rebuild cabinets");
+            }
+        }
     }
 }

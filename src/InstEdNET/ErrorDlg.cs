@@ -12,6 +12,33 @@ namespace InstEdNET
     {
         string _error;
 
+        public ErrorDlg(string error)
+        {
+            _error = error;
+            Title = "Errors";
+            Width = 500;
+            Height = 300;
+
+            TextBox text = new TextBox();
+            text.Text = _error;
+            text.IsReadOnly = true;
+            text.TextWrapping = TextWrapping.Wrap;
+            text.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
+            Button ok_btn = new Button();
+            ok_btn.Content = "OK";
+            ok_btn.IsDefault = true;
+            ok_btn.IsCancel = true;
+            ok_btn.MinWidth = 70;
+            ok_btn.Margin = new Thickness(4.0);
+            ok_btn.HorizontalAlignment = HorizontalAlignment.Right;
+            ok_btn.Click += new RoutedEventHandler(OnOK);
+            DockPanel dock = new DockPanel();
+            DockPanel.SetDock(ok_btn, Dock.Bottom);
+            dock.Children.Add(ok_btn);
+            dock.Children.Add(text);
+            Content = dock;
+        }
+
         // event handlers
         private void OnOK(object sender, RoutedEventArgs e)
         {	// OK pressed, dialog is finished

@@ -18,6 +18,51 @@ namespace InstEdNET
 
         private Mode _mode;
 
+        /// <summary>
+        /// Shows the Feature table as a tree (Feature_Parent); the index holds its items by
+        /// Identifier. In SELECT mode the caller reads the chosen feature from tv_features.
+        /// </summary>
+        public FeaturesDlg(DlgToTableBroker* broker, Mode mode)
+        {
+            _broker = broker;
+            _mode = mode;
+            _roots = new ObservableCollection<FeatureTreeItem>();
+            InstEd.MsiPackage package = broker->tab->package();
+            System.Collections.Generic.Dictionary<string, FeatureTreeItem> items = new System.Collections.Generic.Dictionary<string, FeatureTreeItem>();
+            foreach (string[] row in package.rows("Feature"))
+            {
+                FeatureTreeItem item = new FeatureTreeItem();
+                item.Identifier = row[0];
+                item.Title = package.field("Feature", row, "Title");
+                items.Add(row[0], item);
+            }
+            FeatureTableIndex* index = (FeatureTableIndex*)System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(FeatureTableIndex));
+            index->items = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(items));
+            _features = new FeatureTableHandle(index);
+            foreach (string[] row in package.rows("Feature"))
+            {
+                FeatureTreeItem parent;
+                if (items.TryGetValue(package.field("Feature", row, "Feature_Parent"), out parent) && parent != items[row[0]])
+                    parent.AddChild(items[row[0]]);
+                else
+                    _roots.Add(items[row[0]]);
+            }
+
+            Title = _mode == Mode.SELECT ? "Select the feature of the new files" : "Features";
+            Width = 400;
+            Height = 450;
+            tv_features = new TreeView();
+            InstEdNET.DialogParts.set_tree_items(tv_features, "DisplayName", null, false);
+            tv_features.ItemsSource = _roots;
+            tv_features.SelectedItemChanged += new RoutedPropertyChangedEventHandler<object>(OnTVSelectedItemChanged);
+            StackPanel okcancel = InstEdNET.DialogParts.ok_cancel(new RoutedEventHandler(OnOK));
+            DockPanel dock = new DockPanel();
+            DockPanel.SetDock(okcancel, Dock.Bottom);
+            dock.Children.Add(okcancel);
+            dock.Children.Add(tv_features);
+            Content = dock;
+        }
+
         void OnOK(object sender, RoutedEventArgs e)
         {
             DialogResult = true;

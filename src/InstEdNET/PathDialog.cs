@@ -23,6 +23,44 @@ namespace InstEdNET
             set { _path = value; }
         }
 
+        /// <summary>
+        /// Asks for a file, starting from path; the link opens the folder that path is in.
+        /// </summary>
+        public PathDialog(string title, string prompt, string path)
+        {
+            _path = path;
+            Title = title;
+            SizeToContent = SizeToContent.WidthAndHeight;
+            ResizeMode = ResizeMode.NoResize;
+
+            StackPanel sp = new StackPanel();
+            sp.Margin = new Thickness(4.0);
+            TextBlock text = new TextBlock();
+            text.Margin = new Thickness(4.0);
+            text.Inlines.Add(new Run(prompt + " "));
+            Hyperlink link = new Hyperlink(new Run("Open the folder"));
+            link.NavigateUri = new System.Uri(System.IO.Path.GetDirectoryName(path));
+            link.Click += new RoutedEventHandler(OnUrlClick);
+            text.Inlines.Add(link);
+            sp.Children.Add(text);
+
+            StackPanel row = new StackPanel();
+            row.Orientation = Orientation.Horizontal;
+            _path_tb = new TextBox();
+            _path_tb.Text = path;
+            _path_tb.MinWidth = 350;
+            _path_tb.Margin = new Thickness(4.0);
+            row.Children.Add(_path_tb);
+            Button browse = new Button();
+            browse.Content = "Browse...";
+            browse.Margin = new Thickness(4.0);
+            browse.Click += new RoutedEventHandler(OnBrowse);
+            row.Children.Add(browse);
+            sp.Children.Add(row);
+            sp.Children.Add(DialogParts.ok_cancel(new RoutedEventHandler(OnOK)));
+            Content = sp;
+        }
+
         void OnOK(object sender, RoutedEventArgs e)
         {
             // Copy the text box into _path before closing, so cancelling leaves Path unchanged.
