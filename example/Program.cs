@@ -1,7 +1,9 @@
 // Does the host's part for one package: a tab with a few rows of each table, the File Manager
-// opened on it, and the dispatcher run until the window closes. Needs Windows (WPF).
+// opened on it, and the dispatcher run until the window closes; with -p (or -ps), the Build Source
+// Tree job is started for the tab as well. Needs Windows (WPF).
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 
@@ -10,7 +12,7 @@ unsafe static class Program
     [STAThread]
     static void Main(string[] args)
     {
-        string folder = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "files-plugin-example");
+        string folder = args.FirstOrDefault(arg => !arg.StartsWith("-")) ?? Path.Combine(Path.GetTempPath(), "files-plugin-example");
         Directory.CreateDirectory(Path.Combine(folder, "App", "bin"));
         File.WriteAllText(Path.Combine(folder, "App", "readme.txt"), "Read me.");
         File.WriteAllText(Path.Combine(folder, "App", "bin", "tool.exe"), "A tool.");
@@ -35,6 +37,8 @@ unsafe static class Program
         tab->files_dlg = Module1.open_files_dlg(tab);
         Window files_dlg = LifetimeSupport.window_list[0];
         files_dlg.Closed += (sender, e) => Dispatcher.CurrentDispatcher.InvokeShutdown();
+        if (args.Contains("-p") || args.Contains("-ps"))
+            Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() => Module1.build_source_tree(tab, tab->files_dlg)));
         Dispatcher.Run();
         InstEd.MsiPackage.close_tab(tab);
     }

@@ -333,7 +333,7 @@ internal unsafe partial class Module1
         }
 
         InstEd.MsiPackage package = b->tab->package();
-        FillFileAdditions(package, dir.Name, dir.SourcePath, dir.TargetPath, feature, adds);
+        FillFileAdditions(package, dlg.source_folder, dir.Name, dir.SourcePath, dir.TargetPath, feature, adds);
         foreach (FileAddition a in adds)
         {
             string[] file_row = AddFileAdditionRows(package, a);
@@ -344,15 +344,15 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Fills each addition to the directory: File and Component keys unique in their tables, a
-    /// short name unique in the directory, its paths in the source tree and the target, the feature,
-    /// and the cabinet of the last Media row ("#Data1.cab" when there is none), with the lists
-    /// that its IsNew flags are read against.
+    /// short name unique in the directory, its paths in the source tree (in source_folder) and the
+    /// target, the feature, and the cabinet of the last Media row ("#Data1.cab" when there is none),
+    /// with the lists that its IsNew flags are read against.
     /// </summary>
-    internal static void FillFileAdditions(InstEd.MsiPackage package, string directory, string source_path, string target_path, string feature, List<FileAddition> adds)
+    internal static void FillFileAdditions(InstEd.MsiPackage package, string source_folder, string directory, string source_path, string target_path, string feature, List<FileAddition> adds)
     {
         List<string> components = package.rows("Component").Where(row => package.field("Component", row, "Directory_") == directory).Select(row => row[0]).ToList();
         List<string> short_names = package.rows("File").Where(row => components.Contains(package.field("File", row, "Component_")))
-            .Select(row => package.field("File", row, "FileName").Split('|')[0].ToUpperInvariant()).ToList();
+            .Select(row => NameOf(package.field("File", row, "FileName"), true).ToUpperInvariant()).ToList();
         List<string> file_keys = package.rows("File").Select(row => row[0]).ToList();
         List<string> component_keys = package.rows("Component").Select(row => row[0]).ToList();
         List<string> cabinets = package.rows("Media").Select(row => package.field("Media", row, "Cabinet")).ToList();
@@ -367,7 +367,7 @@ internal unsafe partial class Module1
             a.short_filename = ShortName(a.LocalFilename, short_names);
             a.available_cabinet_names = cabinets;
             a.media_table_entry = last_media != null ? package.field("Media", last_media, "Cabinet") : "#Data1.cab";
-            a.source_path = Path.Combine(package.folder, source_path, package.uses_short_names() ? a.short_filename : a.LocalFilename);
+            a.source_path = Path.Combine(source_folder, source_path, package.uses_short_names() ? a.short_filename : a.LocalFilename);
             a.target_path = target_path + "\\" + a.LocalFilename;
             a.src_file_exists = File.Exists(a.source_path);
         }
@@ -489,15 +489,15 @@ internal unsafe partial class Module1
     {
         string[] component = package.find("Component", package.field("File", file_row, "Component_"));
         DirectoryTableItem dir = dlg.find_dir(package.field("Component", component, "Directory_"));
-        string[] names = package.field("File", file_row, "FileName").Split('|');
+        string file_name = package.field("File", file_row, "FileName");
         FileItem file = new FileItem();
         file.Identifier = file_row[0];
         file.Component = component[0];
         file.Directory = dir.Name;
-        file.TargetFilename = names[names.Length - 1];
-        file.SourceFilename = dlg.use_short_names ? names[0] : names[names.Length - 1];
+        file.TargetFilename = NameOf(file_name, false);
+        file.SourceFilename = NameOf(file_name, dlg.use_short_names);
         file.TargetPath = dir.TargetPath + "\\" + file.TargetFilename;
-        file.SourcePath = Path.Combine(package.folder, dir.SourcePath, file.SourceFilename);
+        file.SourcePath = Path.Combine(dlg.source_folder, dir.SourcePath, file.SourceFilename);
         string[] media_row = MediaOfSequence(package, int.Parse(package.field("File", file_row, "Sequence")));
         if (media_row != null)
         {
@@ -612,6 +612,107 @@ internal unsafe partial class Module1
             catch (Exception e)
             {
                 MessageBox.Show("The cabinet " + media.Cabinet + " was not rebuilt:" + Environment.NewLine + Environment.NewLine + e.Message, "Rebuild cabinets");
+            }
+        }
+    }
+
+    /// <summary>
+    /// Builds a new source tree for the tab's package (the -p and -ps command line options). The
+    /// user gives the existing and new roots in BuildSrcTreeDlg; the files are then copied and
+    /// extracted in the background with progress. The open File Manager (files_dlg, null when there
+    /// is none) then takes the new tree as its source root when the user asked for it.
+    /// </summary>
+    public static void build_source_tree(EditableMsiFileTab* tab, IAttachToFileTab* files_dlg)
+    {
+        InstEd.MsiPackage package = tab->package();
+        MSIFilesDlg parent = files_dlg != null ? GetDialogTarget((NativeRef*)((byte*)files_dlg + 136)) : null;
+        string source_root = parent != null ? parent.source_folder : package.folder;
+        BuildSrcTreeDlg dlg = new BuildSrcTreeDlg(source_root, source_root, package.uses_short_names());
+        dlg.Owner = parent;
+        if (dlg.ShowDialog() != true)
+            return;
+        MsiFileExtractorBroker broker = new MsiFileExtractorBroker(tab, parent, dlg.tbSrcSrcTree.Text, dlg.tbDstSrcTree.Text,
+            dlg.cbFailOnErrors.IsChecked != true, dlg.cbUseNewSourceTree.IsChecked == true, dlg.cbSwapFilenameLength.IsChecked == true);
+        string new_root = broker.new_source_tree_root();
+        if (new_root != null && parent != null)
+            parent.use_source_root(new_root);
+    }
+
+    /// <summary>
+    /// Puts one File row's file into the new source tree, at its directory's source path and with
+    /// its long or short name as the package's source uses them (the other length when
+    /// swap_filename_length is set). A file stored compressed is extracted from its Media row's
+    /// cabinet through the host, which finds a cabinet that is not in the package under src_root;
+    /// any other is copied from the existing tree. Returns true when the file was extracted.
+    /// </summary>
+    internal static bool BuildSourceTreeFile(EditableMsiFileTab* tab, string[] file_row, string src_root, string target_root, bool swap_filename_length, out string destination)
+    {
+        InstEd.MsiPackage package = tab->package();
+        string[] component = package.find("Component", package.field("File", file_row, "Component_"));
+        string directory = package.field("Component", component, "Directory_");
+        string file_name = package.field("File", file_row, "FileName");
+        bool short_names = package.uses_short_names();
+        bool new_short_names = short_names != swap_filename_length;
+        string source = Path.Combine(src_root, tab->paths.source_path(directory, short_names), NameOf(file_name, short_names));
+        destination = Path.Combine(target_root, tab->paths.source_path(directory, new_short_names), NameOf(file_name, new_short_names));
+        Directory.CreateDirectory(Path.GetDirectoryName(destination));
+        if (IsStoredCompressed(package, file_row))
+        {
+            string[] media = MediaOfSequence(package, int.Parse(package.field("File", file_row, "Sequence")));
+            string cabinet = media != null ? package.field("Media", media, "Cabinet") : "";
+            if (cabinet.Length == 0)
+                throw new InvalidDataException("The file " + file_row[0] + " is compressed, but its Media row names no cabinet.");
+            package.extract_file(cabinet, src_root, file_row[0], destination);
+            return true;
+        }
+        // With the same root for both trees the file is in place already.
+        if (!string.Equals(Path.GetFullPath(source), Path.GetFullPath(destination), StringComparison.OrdinalIgnoreCase))
+            File.Copy(source, destination, true);
+        return false;
+    }
+
+    /// <summary>
+    /// The short or the long name of a FileName field ("short|long", or one name for both).
+    /// </summary>
+    internal static string NameOf(string file_name, bool short_name)
+    {
+        string[] names = file_name.Split('|');
+        return short_name ? names[0] : names[names.Length - 1];
+    }
+
+    /// <summary>
+    /// Whether the file is stored in a cabinet: its compressed attribute (0x4000) says so and its
+    /// uncompressed one (0x2000) says not; otherwise the summary information's word count (2) does.
+    /// </summary>
+    internal static bool IsStoredCompressed(InstEd.MsiPackage package, string[] file_row)
+    {
+        string attributes_field = package.field("File", file_row, "Attributes");
+        int attributes = attributes_field.Length == 0 ? 0 : int.Parse(attributes_field);
+        if ((attributes & 0x4000) != 0)
+            return true;
+        if ((attributes & 0x2000) != 0)
+            return false;
+        return (package.word_count & 2) != 0;
+    }
+
+    /// <summary>
+    /// Asks for a folder, starting at folder; null when the user cancels.
+    /// </summary>
+    internal static string BrowseForFolder(Window owner, string folder, string description)
+    {
+        using (System.Windows.Forms.FolderBrowserDialog dlg = new System.Windows.Forms.FolderBrowserDialog())
+        {
+            dlg.Description = description;
+            dlg.SelectedPath = folder;
+            System.Windows.Forms.NativeWindow parent = new System.Windows.Forms.NativeWindow();
+            parent.AssignHandle(new System.Windows.Interop.WindowInteropHelper(owner).Handle);
+            try
+            {
+                return dlg.ShowDialog(parent) == System.Windows.Forms.DialogResult.OK ? dlg.SelectedPath : null;
+            }
+            finally
+            {
+                parent.ReleaseHandle();
             }
         }
     }

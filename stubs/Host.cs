@@ -93,16 +93,16 @@ namespace InstEd
 
 		/// <summary>
 		/// Backslash path of the directory's source names below the source root ("" for the root),
-		/// short or long as the package's source uses them.
+		/// with their short or long names.
 		/// </summary>
-		public string source_path(string directory)
+		public string source_path(string directory, bool short_names)
 		{
 			string[] row = find("Directory", directory);
 			if (row[1].Length == 0 || row[1] == directory)
 				return "";
 			string[] parts = row[2].Split(':');
 			string name = parts[parts.Length - 1];
-			return join(source_path(row[1]), uses_short_names() ? name.Split('|')[0] : long_name(name));
+			return join(source_path(row[1], short_names), short_names ? name.Split('|')[0] : long_name(name));
 		}
 
 		static string long_name(string name)
@@ -222,9 +222,9 @@ internal struct IDirectoryPaths
 		return InstEd.MsiPackage.of(_package).target_path(directory);
 	}
 
-	public string source_path(string directory)
+	public string source_path(string directory, bool short_names)
 	{
-		return InstEd.MsiPackage.of(_package).source_path(directory);
+		return InstEd.MsiPackage.of(_package).source_path(directory, short_names);
 	}
 }
 

@@ -40,7 +40,7 @@ public class PackageRulesTests : IDisposable
         var add = new FileAddition { machine_path = dropped, directory_table_entry = "APPDIR" };
         var adds = new List<FileAddition> { add };
 
-        Module1.FillFileAdditions(_package, "APPDIR", "App", @"TARGETDIR\App", "Complete", adds);
+        Module1.FillFileAdditions(_package, _folder, "APPDIR", "App", @"TARGETDIR\App", "Complete", adds);
         Assert.Equal("readme.txt_2", add.FileTableEntry);
         Assert.True(add.IsNewFileTableEntry);
         Assert.Equal("readme.txt", add.ComponentTableEntry);
@@ -71,7 +71,7 @@ public class PackageRulesTests : IDisposable
         Directory.CreateDirectory(Path.GetDirectoryName(dropped));
         File.WriteAllText(dropped, "already in the source tree");
         var add = new FileAddition { machine_path = dropped, directory_table_entry = "APPDIR" };
-        Module1.FillFileAdditions(_package, "APPDIR", "App", @"TARGETDIR\App", "Complete", new List<FileAddition> { add });
+        Module1.FillFileAdditions(_package, _folder, "APPDIR", "App", @"TARGETDIR\App", "Complete", new List<FileAddition> { add });
         Assert.True(add.SourceFileExists);
 
         add.ComponentTableEntry = "Docs";

@@ -422,6 +422,77 @@ using CLSID = System.String;
 
 	internal class MsiFileExtractorBroker
 	{
+		/// <summary>
+		/// Builds the new source tree in the background: the worker reports its progress to a
+		/// ProgressWindow, whose Cancel asks it to stop. Returns when the user closes the window.
+		/// </summary>
+		public unsafe MsiFileExtractorBroker(EditableMsiFileTab* tab, MSIFilesDlg parent, string src_root, string target_root,
+			bool ignore_errors, bool use_new_src_tree, bool swap_filename_length)
+		{
+			_tab = tab;
+			_parent = parent;
+			_src_root = src_root;
+			_target_root = target_root;
+			_ignore_errors = ignore_errors;
+			_use_new_src_tree = use_new_src_tree;
+			_swap_filename_length = swap_filename_length;
+
+			_pw = new ProgressWindow(new RoutedEventHandler(OnCancel));
+			_pw.Title = "Build Source Tree";
+			_pw.Owner = parent;
+			_worker = new BackgroundWorker();
+			_worker.WorkerReportsProgress = true;
+			_worker.WorkerSupportsCancellation = true;
+			_worker.DoWork += new DoWorkEventHandler(OnDoWork);
+			_worker.ProgressChanged += new ProgressChangedEventHandler(OnProgressChanged);
+			_worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnComplete);
+			// Started once the window shows, so that progress and completion come back to its
+			// dispatcher.
+			_pw.Loaded += delegate { _worker.RunWorkerAsync(); };
+			_pw.ShowDialog();
+		}
+
+		/// <summary>
+		/// Runs on the worker thread: puts each File row's file into the new tree. A failure ends
+		/// the work unless errors are ignored, where it is counted and the work goes on.
+		/// </summary>
+		unsafe void OnDoWork(object sender, DoWorkEventArgs e)
+		{
+			System.Collections.Generic.List<string[]> files = _tab->package().rows("File");
+			int copied = 0, extracted = 0, failed = 0;
+			for (int i = 0; i < files.Count; ++i)
+			{
+				if (_worker.CancellationPending)
+				{
+					e.Cancel = true;
+					return;
+				}
+				string[] lines;
+				try
+				{
+					string destination;
+					if (Module1.BuildSourceTreeFile(_tab, files[i], _src_root, _target_root, _swap_filename_length, out destination))
+					{
+						++extracted;
+						lines = new string[] { "Extracted " + files[i][0], destination };
+					}
+					else
+					{
+						++copied;
+						lines = new string[] { "Copied " + files[i][0], destination };
+					}
+				}
+				catch (Exception ex)
+				{
+					if (!_ignore_errors)
+						throw;
+					++failed;
+					lines = new string[] { "Failed " + files[i][0], ex.Message };
+				}
+				_worker.ReportProgress(100 * (i + 1) / files.Count, lines);
+			}
+			e.Result = String.Format("{0} files copied, {1} extracted, {2} failed.", copied, extracted, failed);
+		}
 
 
 		/// <summary>

@@ -15,6 +15,10 @@ namespace InstEdNET
 		/// to these.
 		/// </summary>
 		public readonly MediaItemCollection media_items;
+		/// <summary>
+		/// The folder the source tree lies in: the package's folder, or a tree built for it.
+		/// </summary>
+		public string source_folder;
 
 		/// <summary>
 		/// Builds the window from the tab's tables: a DirectoryTableItem per Directory row, linked
@@ -36,6 +40,7 @@ namespace InstEdNET
 
 			InstEd.MsiPackage package = tab->package();
 			use_short_names = package.uses_short_names();
+			source_folder = package.folder;
 
 			Microsoft.VisualC.StlClr.GenericPair<DirectoryTableIterator, bool> inserted = null;
 			foreach (string[] row in package.rows("Directory"))
@@ -43,7 +48,7 @@ namespace InstEdNET
 				DirectoryTableItem dir = new DirectoryTableItem();
 				dir.Name = row[0];
 				dir.TargetPath = paths->target_path(row[0]);
-				dir.SourcePath = paths->source_path(row[0]);
+				dir.SourcePath = paths->source_path(row[0], use_short_names);
 				dir_map.insert(ref inserted, cliext.impl.TreeTraits<string, DirectoryTableItem>.make_value(row[0], dir));
 			}
 			DirectoryTableIterator end = dir_map.end();
@@ -68,6 +73,18 @@ namespace InstEdNET
 				Module1.AddFileItem(this, package, row);
 
 			build_view();
+		}
+
+		/// <summary>
+		/// Takes root as the folder of the source tree; every file's SourcePath follows it.
+		/// </summary>
+		public void use_source_root(string root)
+		{
+			source_folder = root;
+			DirectoryTableIterator end = dir_map.end();
+			for (DirectoryTableIterator it = dir_map.begin(); it.op_Inequality(ref end); it = DirectoryTableIterator.op_Increment(ref it))
+				foreach (FileItem file in it.get_ref().second.FileItems)
+					file.SourcePath = System.IO.Path.Combine(root, file.DirItem.SourcePath, file.SourceFilename);
 		}
 
 		public DirectoryTableItem find_dir(string name)
