@@ -214,6 +214,7 @@ internal unsafe partial class Module1
   {
     SetDialogTarget((NativeRef*)((byte*)RO_this + 140), dlg);
   }
+
     internal static unsafe void CloseFilesDialog(InstEdNET.DlgToTableBroker* b, EditableMsiFileTab* c) {
         GetDialogTarget((msclr.NativeRef*)((byte*)b + 136)).Close();
     }

@@ -27,7 +27,6 @@ namespace InstEdNET
             Button ok_btn = new Button();
             ok_btn.Content = "OK";
             ok_btn.IsDefault = true;
-            ok_btn.IsCancel = true;
             ok_btn.MinWidth = 70;
             ok_btn.Margin = new Thickness(4.0);
             ok_btn.HorizontalAlignment = HorizontalAlignment.Right;
