@@ -56,7 +56,7 @@ namespace InstEdNET
 			{
 				DirectoryTableIterator parent = dir_map.find(package.field("Directory", row, "Directory_Parent"));
 				if (parent.op_Inequality(ref end) && parent.get_ref().first != row[0])
-					parent.get_ref().second.AddChild(dir_map.find(row[0]).get_ref().second);
+					parent.get_ref().second.AddChild(find_dir(row[0]));
 			}
 			for (DirectoryTableIterator it = dir_map.begin(); it.op_Inequality(ref end); it = DirectoryTableIterator.op_Increment(ref it))
 				if (it.get_ref().second.Parent == null)
