@@ -129,6 +129,9 @@ namespace InstEdNET
 			lv_source_dirs = new ListView();
 			lv_target_dirs = new ListView();
 			lv_files = new ListView();
+			lv_source_dirs.ItemsSource = new ObservableItemList();
+			lv_target_dirs.ItemsSource = new ObservableItemList();
+			lv_files.ItemsSource = new ObservableFileItemList();
 			lv_source_dirs.BorderBrush = Brushes.SteelBlue;
 			lv_target_dirs.BorderBrush = Brushes.DarkOrange;
 			lv_files.BorderThickness = new Thickness(2.0);

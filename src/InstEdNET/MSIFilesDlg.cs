@@ -102,9 +102,9 @@ namespace InstEdNET
 			// least one directory entry.
 			jump_to_dir(target_item.DirItems[0]);
 
-			// The node was just marked selected, so tv.SelectedItem is expected to be target_item,
-			// and its file list is rebuilt in place.
-			ObservableFileItemList items = ((DirectoryTVItem)tv.SelectedItem).FileItems;
+			// The tree may select the node only in a later layout pass, so the file list of the
+			// node handed in is rebuilt in place.
+			ObservableFileItemList items = target_item.FileItems;
 			items.Clear();
 
 			// Only entries still selected in the list after SelectAll contribute files.
