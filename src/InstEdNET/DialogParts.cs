@@ -28,6 +28,20 @@ namespace InstEdNET
         }
 
         /// <summary>
+        /// The default button, labelled OK.
+        /// </summary>
+        public static Button ok_button(RoutedEventHandler on_ok)
+        {
+            Button ok_btn = new Button();
+            ok_btn.Content = "OK";
+            ok_btn.IsDefault = true;
+            ok_btn.MinWidth = 70;
+            ok_btn.Margin = new Thickness(4.0);
+            ok_btn.Click += on_ok;
+            return ok_btn;
+        }
+
+        /// <summary>
         /// OK and Cancel buttons; Cancel closes the dialog with a false result.
         /// </summary>
         public static StackPanel ok_cancel(RoutedEventHandler on_ok)
@@ -35,13 +49,7 @@ namespace InstEdNET
             StackPanel okcancel = new StackPanel();
             okcancel.Orientation = Orientation.Horizontal;
             okcancel.HorizontalAlignment = HorizontalAlignment.Right;
-            Button ok_btn = new Button();
-            ok_btn.Content = "OK";
-            ok_btn.IsDefault = true;
-            ok_btn.MinWidth = 70;
-            ok_btn.Margin = new Thickness(4.0);
-            ok_btn.Click += on_ok;
-            okcancel.Children.Add(ok_btn);
+            okcancel.Children.Add(ok_button(on_ok));
             Button cancel_btn = new Button();
             cancel_btn.Content = "Cancel";
             cancel_btn.IsCancel = true;

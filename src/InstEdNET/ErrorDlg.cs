@@ -24,13 +24,8 @@ namespace InstEdNET
             text.IsReadOnly = true;
             text.TextWrapping = TextWrapping.Wrap;
             text.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
-            Button ok_btn = new Button();
-            ok_btn.Content = "OK";
-            ok_btn.IsDefault = true;
-            ok_btn.MinWidth = 70;
-            ok_btn.Margin = new Thickness(4.0);
+            Button ok_btn = DialogParts.ok_button(new RoutedEventHandler(OnOK));
             ok_btn.HorizontalAlignment = HorizontalAlignment.Right;
-            ok_btn.Click += new RoutedEventHandler(OnOK);
             DockPanel dock = new DockPanel();
             DockPanel.SetDock(ok_btn, Dock.Bottom);
             dock.Children.Add(ok_btn);
