@@ -554,7 +554,7 @@ internal partial class Module1
 
     internal static unsafe boost.multi_index.detail.IndexNodeBase **GetRangeLeftRef(boost.multi_index.detail.RangeTreeNode *node)
     {
-        return ((boost.multi_index.detail.IndexNodeBase **)((nint)node + 32));
+        return ((boost.multi_index.detail.IndexNodeBase **)((nint)node + 28));
     }
 
     /// <summary>

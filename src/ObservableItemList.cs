@@ -128,9 +128,10 @@ internal class ObservableItemList :
     public virtual int IndexOf(DirectoryTableItem item)
     {	// return index of element matching value
         // The index is the distance from the start to the first match; a missing item gives the
-        // distance to the end, which equals Count, not -1.
-        return (Module1.CountDirectoryEntryRange
-            (_container.begin(), Module1.FindDirectoryEntryIterator(_container.begin(), _container.end(), ref item)));
+        // distance to the end, which equals Count, so -1 is returned instead.
+        int index = Module1.CountDirectoryEntryRange
+            (_container.begin(), Module1.FindDirectoryEntryIterator(_container.begin(), _container.end(), ref item));
+        return (index < Count ? index : -1);
     }
 
     public virtual void Insert(int index, DirectoryTableItem item)

@@ -123,8 +123,9 @@ public virtual int IndexOf(InstEdNET.MediaItem item)
 	_Last._Mynode = _WC._Myhead;
 	_Where = Module1.FindMediaItemIterator(_WC.begin(), _Last, ref item);
 	// When the item is absent the search stops at the head sentinel, so the count is the distance
-	// from begin to the end position.
-	return (Module1.CountMediaItemRange(this._container.begin(), _Where));
+	// from begin to the end position, which equals Count.
+	int _Index = Module1.CountMediaItemRange(this._container.begin(), _Where);
+	return (_Index < Count ? _Index : -1);
 	}
 
 public virtual void Insert(int index, InstEdNET.MediaItem item)

@@ -31,7 +31,7 @@ public class ObservableListTests
 
         Assert.Same(c, list[2]);
         Assert.Equal(2, list.IndexOf(c));
-        Assert.Equal(4, list.IndexOf(File("c")));   // not in the list: the index is Count
+        Assert.Equal(-1, list.IndexOf(File("c")));
         Assert.True(list.Contains(d));
         Assert.False(list.Contains(File("x")));
         var copy = new FileItem[6];
@@ -80,7 +80,7 @@ public class ObservableListTests
         Assert.Equal(1, events[2].NewStartingIndex);
         Assert.Same(m2, list[1]);
         Assert.Equal(2, list.IndexOf(m3));
-        Assert.Equal(3, list.IndexOf(Media(3)));   // not in the list: the index is Count
+        Assert.Equal(-1, list.IndexOf(Media(3)));
         Assert.True(list.Contains(m1));
         var copy = new MediaItem[3];
         list.CopyTo(copy, 0);

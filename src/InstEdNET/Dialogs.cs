@@ -158,7 +158,7 @@ using CLSID = System.String;
                 /// finishes. While the work is still running and Cancel is enabled, closing the
                 /// window is turned into a Cancel click and the close is refused. When both buttons
                 /// are disabled, meaning cancel was requested but the worker has not finished yet,
-                /// neither branch runs. Closing then proceeds without calling the base handler.
+                /// the close is refused too.
                 /// </summary>
                 protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
                 {
@@ -174,6 +174,11 @@ using CLSID = System.String;
                         cancel_btn.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
                         // Stop the close; the window stays open until OnComplete enables OK and
                         // the user dismisses it.
+                        e.Cancel = true;
+                    }
+                    else
+                    {
+                        // Cancel was asked for; the close waits until OnComplete enables OK.
                         e.Cancel = true;
                     }
                 }

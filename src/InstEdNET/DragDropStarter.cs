@@ -44,8 +44,10 @@ namespace InstEdNET
 
         public void dragElement_MouseMove(object sender, MouseEventArgs e)
         {
-            if (dragging == false)
+            // A move with the button up ends a press that never became a drag.
+            if (dragging == false || e.LeftButton != MouseButtonState.Pressed)
             {
+                dragging = false;
                 return;
             }
 

@@ -227,9 +227,14 @@ namespace InstEdNET
                             }
                             dir_table_item = (DirectoryTableItem)d.lv_dir_items.SelectedItem;
                         }
-                        else
+                        else if (item.DirItems.Count == 1)
                         {
                             dir_table_item = item.DirItems[0];
+                        }
+                        else
+                        {
+                            // A folder that only holds other folders has no entry to add the files to.
+                            return;
                         }
                         FileAdditionList adds = new FileAdditionList();
                         if (drop.Data.GetDataPresent(DataFormats.FileDrop, true))
@@ -294,8 +299,9 @@ namespace InstEdNET
 					lv.SelectAll();
 					other.SelectedItems.Clear();
 
-					// Like set_active_directory_tv_item, this assumes DirItems is never empty.
-					jump_to_dir(item.DirItems[0]);
+					// A folder that only holds other folders has no entry to jump to.
+					if (item.DirItems.Count > 0)
+						jump_to_dir(item.DirItems[0]);
 
 					ObservableFileItemList items = ((DirectoryTVItem)tv.SelectedItem).FileItems;
 					items.Clear();

@@ -177,10 +177,10 @@ namespace InstEdNET
                                             foreach (FileItem f in fi)
                                             {
                                                 uint cab_index;
-                                                // Files with no cabinet identifier share the bucket
-                                                // keyed 0x80000000; as an int that key is negative,
-                                                // so this group is handled first.
-                                                if (f.MediaItems[0].Identifier.HasValue)
+                                                // Files with no cabinet, or no cabinet identifier,
+                                                // share the bucket keyed 0x80000000; as an int that
+                                                // key is negative, so this group is handled first.
+                                                if (f.MediaItems.Count > 0 && f.MediaItems[0].Identifier.HasValue)
                                                 {
                                                     cab_index = (uint)f.MediaItems[0].Identifier;
                                                 }

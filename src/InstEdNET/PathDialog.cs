@@ -80,8 +80,14 @@ namespace InstEdNET
             Microsoft.Win32.OpenFileDialog fd = new Microsoft.Win32.OpenFileDialog();
 
             // The browse dialog opens in the folder of the path already typed, with that file
-            // preselected.
-            fd.InitialDirectory = System.IO.Path.GetDirectoryName(_path_tb.Text);
+            // preselected; an empty or malformed path leaves the dialog's own starting folder.
+            try
+            {
+                fd.InitialDirectory = System.IO.Path.GetDirectoryName(_path_tb.Text);
+            }
+            catch (System.ArgumentException)
+            {
+            }
             fd.FileName = _path_tb.Text;
             fd.CheckFileExists = true;
             fd.Multiselect = false;

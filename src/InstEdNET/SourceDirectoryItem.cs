@@ -53,9 +53,8 @@ namespace InstEdNET
                     }
                     }
 
-                    // Unlike the target side, Count is not checked, so indexing [0] on an empty
-                    // list throws.
-                    if ( tg_proxy_is_selected == false && this.DirItems[0].TargetItem != null) {
+                    // As on the target side, an empty list has no first item to pass the value on to.
+                    if ( tg_proxy_is_selected == false && this.DirItems.Count > 0 && this.DirItems[0].TargetItem != null) {
                         this.DirItems[0].TargetItem.IsSelected = value;
                     }
 

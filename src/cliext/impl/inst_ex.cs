@@ -244,9 +244,10 @@ internal class ObservableFileItemList : System.Collections.Generic.IList<FileIte
         // bound.
         last._Mynode = container._Myhead;
         FileItemIterator found = Module1.FindFileItemIterator(container.begin(), last, ref item);
-        // When the item is not found, the search returns the end, so the count equals Count rather
-        // than -1.
-        return Module1.CountFileRange(_container.begin(), found);
+        // When the item is not found, the search returns the end, so the count equals Count and
+        // -1 is returned instead.
+        int index = Module1.CountFileRange(_container.begin(), found);
+        return index < Count ? index : -1;
     }
 
     public virtual void Insert(int index, FileItem item)
