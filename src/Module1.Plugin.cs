@@ -27,10 +27,8 @@ internal unsafe partial class Module1
     {
         string[] parts = path.Split(new char[] { '\\' });
         Microsoft.VisualC.StlClr.GenericPair<cliext.TargetDirectoryIterator,  bool> insertResult = null;
-        cliext.impl.TargetDirectoryTree findTree = ((cliext.impl.TargetDirectoryTree)map);
-        cliext.impl.TargetDirectoryTree endTree = ((cliext.impl.TargetDirectoryTree)map);
-        cliext.TargetDirectoryIterator found = findTree.find(path);
-        cliext.TargetDirectoryIterator end = endTree.end();
+        cliext.TargetDirectoryIterator found = map.find(path);
+        cliext.TargetDirectoryIterator end = map.end();
         if (found.op_Inequality(ref end)) {
             return found.get_ref().second;
         }
@@ -42,12 +40,11 @@ internal unsafe partial class Module1
         // placed under the root.
         InstEdNET.TargetDirectoryItem parent = (count == 1 ? root : FindOrCreateTargetDirectory(string.Join("\\", parts, 0, count - 1), root, map));
         InstEdNET.TargetDirectoryItem item = new InstEdNET.TargetDirectoryItem();
-        string name = (count == 0 ? string.Empty : parts[count - 1]);
-        item.Name = name;
+        item.Name = (count == 0 ? string.Empty : parts[count - 1]);
         // The child is attached to its parent before the map insert, so a lookup that succeeds
         // always returns an item that is already linked into the tree.
         parent.AddChild(item);
-        ((cliext.impl.TargetDirectoryTreeBase)map).insert(ref insertResult, cliext.impl.TargetDirectoryTraits.make_value(path, item));
+        map.insert(ref insertResult, cliext.impl.TargetDirectoryTraits.make_value(path, item));
         return item;
     }
 
@@ -60,10 +57,8 @@ internal unsafe partial class Module1
     {
         string[] parts = path.Split(new char[] { '\\' });
         Microsoft.VisualC.StlClr.GenericPair<cliext.SourceDirectoryIterator,  bool> insertResult = null;
-        cliext.impl.SourceDirectoryTree findTree = ((cliext.impl.SourceDirectoryTree)map);
-        cliext.impl.SourceDirectoryTree endTree = ((cliext.impl.SourceDirectoryTree)map);
-        cliext.SourceDirectoryIterator found = findTree.find(path);
-        cliext.SourceDirectoryIterator end = endTree.end();
+        cliext.SourceDirectoryIterator found = map.find(path);
+        cliext.SourceDirectoryIterator end = map.end();
         if (found.op_Inequality(ref end)) {
             return found.get_ref().second;
         }
@@ -73,21 +68,20 @@ internal unsafe partial class Module1
         // last segment, so "X\Y" creates or finds "X" first.
         InstEdNET.SourceDirectoryItem parent = (count == 1 ? root : FindOrCreateSourceDirectory(string.Join("\\", parts, 0, count - 1), root, map));
         InstEdNET.SourceDirectoryItem item = new InstEdNET.SourceDirectoryItem();
-        string name = (count == 0 ? string.Empty : parts[count - 1]);
-        item.Name = name;
+        item.Name = (count == 0 ? string.Empty : parts[count - 1]);
         parent.AddChild(item);
-        ((cliext.impl.SourceDirectoryTreeBase)map).insert(ref insertResult, cliext.impl.SourceDirectoryTraits.make_value(path, item));
+        map.insert(ref insertResult, cliext.impl.SourceDirectoryTraits.make_value(path, item));
         return item;
     }
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool LessComparable(IComparable _Left, IComparable _Right)
   {
-    return (_Left.CompareTo(_Right) < 0 ? 1 : 0) != 0;
+    return _Left.CompareTo(_Right) < 0;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static bool LessFileItem(FileItem _Left, FileItem _Right) => LessComparable((IComparable) _Left, (IComparable) _Right);
+  internal static bool LessFileItem(FileItem _Left, FileItem _Right) => LessComparable(_Left, _Right);
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool LessInt(int _Left, int _Right)
@@ -240,7 +234,7 @@ internal unsafe partial class Module1
     internal static unsafe msclr.NativeRef* SetDialogTarget(msclr.NativeRef* b, InstEdNET.MSIFilesDlg t) {
         System.IntPtr pv = new System.IntPtr(*(int*)b);
         var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
-        gcHandle.Target = (object)t;
+        gcHandle.Target = t;
 
         return b;
     }

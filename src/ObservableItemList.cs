@@ -5,8 +5,6 @@ using System.Linq;
 
 using System.Runtime.InteropServices;
 
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Media.Animation;

@@ -37,7 +37,7 @@ private NotifyCollectionChangedEventHandler _collection_changed_handler;
 public virtual void Add(InstEdNET.MediaItem item)
 	{	// add object to wrapped container
 	this._ilist.Add(item);
-    this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (object)item));
+    this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item));
 	}
 
 public virtual void Clear()
@@ -73,13 +73,12 @@ public virtual bool Remove(InstEdNET.MediaItem item)
 	int i = 0;
     // Matches by reference identity rather than Equals, so only the exact instance passed in is
     // removed, and i counts nodes passed to give the index for the Remove event.
-    cliext.MediaItemListContainer _WC = this._container;
-    for (cliext.MediaItemIterator _Where = _WC.begin(), _Last = _WC.end(); _Where.op_Inequality(ref _Last); )
+    for (cliext.MediaItemIterator _Where = this._container.begin(), _Last = this._container.end(); _Where.op_Inequality(ref _Last); )
         {
-        if ((object)_Where.get_ref() == (object)item)
+        if (_Where.get_ref() == item)
             {
             this._container.erase(_Where);
-            this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, (object)item, i));
+            this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, i));
             return (true);
             }
 
@@ -111,17 +110,16 @@ public virtual InstEdNET.MediaItem this[int index]
             object old = _It.get_ref();
 			_It.get_ref() = value;
             // The Replace event carries no index.
-            this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, (object)value, old));
+            this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, value, old));
 			}
 		}
 
 public virtual int IndexOf(InstEdNET.MediaItem item)
 	{	// index of first occurrence, -1 if none
 	cliext.MediaItemIterator _Where;
-	cliext.MediaItemListContainer _WC = this._container;
 	cliext.MediaItemIterator _Last = new cliext.MediaItemIterator();
-	_Last._Mynode = _WC._Myhead;
-	_Where = Module1.FindMediaItemIterator(_WC.begin(), _Last, ref item);
+	_Last._Mynode = this._container._Myhead;
+	_Where = Module1.FindMediaItemIterator(this._container.begin(), _Last, ref item);
 	// When the item is absent the search stops at the head sentinel, so the count is the distance
 	// from begin to the end position, which equals Count.
 	int _Index = Module1.CountMediaItemRange(this._container.begin(), _Where);
@@ -134,7 +132,7 @@ public virtual void Insert(int index, InstEdNET.MediaItem item)
 	Module1.MoveMediaIterator(ref _It, index);
 	// Inserts before the node at index; the Add event reports that same index.
 	this._container.insert(_It, item);
-    this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, (object)item, index));
+    this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, index));
 	}
 
 public virtual void RemoveAt(int index)

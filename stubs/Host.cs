@@ -155,7 +155,7 @@ namespace InstEd
 		public void extract_file(string cabinet, string source_root, string file, string destination)
 		{
 			using (Stream stream = cabinet.StartsWith("#")
-				? new MemoryStream(streams[cabinet.Substring(1)]) : (Stream)File.OpenRead(Path.Combine(source_root, cabinet)))
+				? new MemoryStream(streams[cabinet.Substring(1)]) : File.OpenRead(Path.Combine(source_root, cabinet)))
 				MsiUtils.Cabinet.extract(stream, file, destination);
 		}
 

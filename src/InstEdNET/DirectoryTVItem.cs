@@ -8,7 +8,7 @@ namespace InstEdNET
             {
             OnPropertyChanged("DescendentHasFiles");
             if (Parent != null)
-                ((DirectoryTVItem)Parent).UpdateDescendentHasFiles();
+                Parent.UpdateDescendentHasFiles();
             }
         }
     }

@@ -4,9 +4,7 @@ using System.Linq;
 
 using System.IO;
 
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Media.Animation;

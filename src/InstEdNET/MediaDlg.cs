@@ -196,7 +196,7 @@ namespace InstEdNET
                                                 {
                                                     List<FileItem> ll = new List<FileItem>();
                                                     cliext.KeyListPair entry = new cliext.KeyListPair((int)cab_index, ll);
-                                                    ((cliext.impl.TreeMapCore)by_cab).insert(ref inserted, entry);
+                                                    by_cab.insert(ref inserted, entry);
                                                 }
 
                                                 ((cliext.impl.TreeDictionaryBase)by_cab)[(int)cab_index].Add(f);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 
-using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Media.Animation;

@@ -229,7 +229,7 @@ namespace InstEdNET
                 {
                 OnPropertyChanged("HasFiles");
                 if (Parent != null)
-                    ((DirectoryTVItem)Parent).UpdateDescendentHasFiles();
+                    Parent.UpdateDescendentHasFiles();
                 }
             }
 
@@ -241,7 +241,7 @@ namespace InstEdNET
                 {
                 OnPropertyChanged("HasFiles");
                 if (Parent != null)
-                    ((DirectoryTVItem)Parent).UpdateDescendentHasFiles();
+                    Parent.UpdateDescendentHasFiles();
                 }
             }
 
@@ -349,7 +349,7 @@ namespace InstEdNET
                 {
                 OnPropertyChanged("HasFiles");
                 if (Parent != null)
-                    ((DirectoryTVItem)Parent).UpdateDescendentHasFiles();
+                    Parent.UpdateDescendentHasFiles();
                 }
             }
 
@@ -362,7 +362,7 @@ namespace InstEdNET
                 {
                 OnPropertyChanged("HasFiles");
                 if (Parent != null)
-                    ((DirectoryTVItem)Parent).UpdateDescendentHasFiles();
+                    Parent.UpdateDescendentHasFiles();
                 }
             }
 
@@ -370,7 +370,7 @@ namespace InstEdNET
             {
             OnPropertyChanged("HasFiles");
             if (Parent != null)
-                ((DirectoryTVItem)Parent).UpdateDescendentHasFiles();
+                Parent.UpdateDescendentHasFiles();
             }
 
         protected void OnPropertyChanged(String name)
@@ -394,7 +394,7 @@ namespace impl
 internal class MediaItemListBase : NodeListBase, System.Collections.Generic.ICollection<InstEdNET.MediaItem>, System.Collections.Generic.IEnumerable<InstEdNET.MediaItem>
 	{	// base class for transparent list container
 	public MediaItemListBase(MediaItemListBase _Right)
-		: base((System.Collections.Generic.IEnumerable<InstEdNET.MediaItem>)_Right)
+		: base(_Right)
 		{	// construct by copying a list
 		}
 
@@ -432,7 +432,7 @@ internal class MediaItemListBase : NodeListBase, System.Collections.Generic.ICol
 	System.Collections.Generic.IEnumerator<InstEdNET.MediaItem> System.Collections.Generic.IEnumerable<InstEdNET.MediaItem>.GetEnumerator()
 		{	// return enumerator
 		// Enumeration starts at the first real node; the head is the sentinel.
-		return (new ListEnumerator<InstEdNET.MediaItem>((Microsoft.VisualC.StlClr.Generic.INode<InstEdNET.MediaItem>)_Myhead._Next));
+		return (new ListEnumerator<InstEdNET.MediaItem>(_Myhead._Next));
 		}
 
 	void System.Collections.Generic.ICollection<InstEdNET.MediaItem>.Add(InstEdNET.MediaItem _Val)
@@ -449,8 +449,8 @@ internal class MediaItemListBase : NodeListBase, System.Collections.Generic.ICol
 	bool System.Collections.Generic.ICollection<InstEdNET.MediaItem>.Contains(InstEdNET.MediaItem _Val)
 		{	// test if _Val in sequence
 		for (MediaItemNode _Node = _Myhead._Next;
-			(object)_Node != (object)_Myhead; _Node = _Node.next_node())
-			if (_Val.Equals((object)_Node._Myval))
+			_Node != _Myhead; _Node = _Node.next_node())
+			if (_Val.Equals(_Node._Myval))
 				return (true);
 		return (false);
 		}
@@ -458,8 +458,8 @@ internal class MediaItemListBase : NodeListBase, System.Collections.Generic.ICol
 	bool System.Collections.Generic.ICollection<InstEdNET.MediaItem>.Remove(InstEdNET.MediaItem _Val)
 		{	// remove first instance of _Val from sequence 
 		for (MediaItemNode _Node = _Myhead._Next;
-			(object)_Node != (object)_Myhead; _Node = _Node.next_node())
-			if (_Val.Equals((object)_Node._Myval))
+			_Node != _Myhead; _Node = _Node.next_node())
+			if (_Val.Equals(_Node._Myval))
 				{	// found an instance of _Val
 				erase_node(_Node);
 				return (true);
@@ -471,7 +471,7 @@ internal class MediaItemListBase : NodeListBase, System.Collections.Generic.ICol
 internal class MediaItemList : MediaItemListBase
 	{	// container for transparent list container
 	public MediaItemList(MediaItemList _Right)
-		: base((MediaItemListBase)_Right)
+		: base(_Right)
 		{	// construct by copying a list
 		}
 
@@ -484,7 +484,7 @@ internal class MediaItemList : MediaItemListBase
 internal class MediaItemListContainer : cliext.impl.MediaItemList
 	{	// transparent list container
 	public MediaItemListContainer(MediaItemListContainer _Right)
-		: base((cliext.impl.MediaItemList)_Right)
+		: base(_Right)
 		{	// construct by copying a list
 		}
 

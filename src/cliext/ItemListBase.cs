@@ -14,7 +14,7 @@ namespace cliext
         {
             // constructors
             public ItemListBase(ItemListBase _Right)
-                : base((System.Collections.Generic.IEnumerable<DirectoryTableItem>)_Right)
+                : base(_Right)
             { }
 
         public ItemListBase()

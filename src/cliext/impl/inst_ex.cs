@@ -14,7 +14,7 @@ namespace cliext.impl
     //***************************************************************************
     internal class LinkedCollection : ListBase, ICollection<FileItem>, IEnumerable<FileItem>
     {
-        public LinkedCollection(LinkedCollection _Right) : base((IEnumerable<FileItem>)_Right)
+        public LinkedCollection(LinkedCollection _Right) : base(_Right)
         {
         }
 
@@ -193,7 +193,7 @@ internal class ObservableFileItemList : System.Collections.Generic.IList<FileIte
         int index = 0;
         FileItemIterator iter = _container.begin();
         FileItemIterator last = _container.end();
-        // The end iterator is refreshed after every step (see line 285) so the comparison always
+        // The end iterator is refreshed after every step so the comparison always
         // uses the container's current end.
         while (iter.op_Inequality(ref last))
         {
@@ -238,12 +238,11 @@ internal class ObservableFileItemList : System.Collections.Generic.IList<FileIte
 
     public virtual int IndexOf(FileItem item)
     {
-        FileItemContainer container = _container;
         FileItemIterator last = default(FileItemIterator);
         // An end iterator is built by hand on the head sentinel to give the search its upper
         // bound.
-        last._Mynode = container._Myhead;
-        FileItemIterator found = Module1.FindFileItemIterator(container.begin(), last, ref item);
+        last._Mynode = _container._Myhead;
+        FileItemIterator found = Module1.FindFileItemIterator(_container.begin(), last, ref item);
         // When the item is not found, the search returns the end, so the count equals Count and
         // -1 is returned instead.
         int index = Module1.CountFileRange(_container.begin(), found);
