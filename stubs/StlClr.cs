@@ -1,6 +1,6 @@
 // Stand-in for the STL/CLR runtime (Microsoft.VisualC.StlClr and its .Generic namespace), which is
 // not available here. It holds only the members that this project calls or implements, shaped to
-// the project's own decompiled list code (nodes expose their value by reference).
+// the project's own list code (nodes expose their value by reference).
 using System.Collections;
 using System.Collections.Generic;
 
