@@ -8,7 +8,7 @@ namespace cliext
     namespace impl
     {
         // TEMPLATE CLASS ItemListBase
-        internal class ItemListBase : bk,
+        internal class ItemListBase : DirectoryTableItemListBase,
             System.Collections.Generic.ICollection<DirectoryTableItem>,
             System.Collections.Generic.IEnumerable<DirectoryTableItem>
         {

@@ -10,18 +10,18 @@ namespace cliext
 {
     namespace impl
     {
-        // TEMPLATE CLASS bk
+        // TEMPLATE CLASS DirectoryTableItemListBase
         /// <summary>
         /// Circular doubly linked list of DirectoryTableItem (directory table entries); the head sentinel holds no value, its _Next is
         /// the first element and its _Prev the last.
         /// </summary>
-        internal class bk : IBidirectionalContainer<DirectoryTableItem>, IEnumerable, IDisposable
+        internal class DirectoryTableItemListBase : IBidirectionalContainer<DirectoryTableItem>, IEnumerable, IDisposable
         {
             internal DirectoryTableItemNode _Myhead;	// pointer to head node
             internal int _Mysize;	// number of elements
 
             // constructors
-            public bk()
+            public DirectoryTableItemListBase()
             {	// construct empty sequence
                 _Myhead = new DirectoryTableItemNode(this);
                 _Myhead._Head = _Myhead;
@@ -29,7 +29,7 @@ namespace cliext
                 _Myhead._Prev = _Myhead;
             }
 
-            public bk(IEnumerable<DirectoryTableItem> _Right)
+            public DirectoryTableItemListBase(IEnumerable<DirectoryTableItem> _Right)
                 : this()
             {	// construct by copying a sequence
                 foreach (DirectoryTableItem _Val in _Right)
@@ -38,7 +38,7 @@ namespace cliext
 
             public virtual object Clone()
             {	// return a copy of the sequence
-                return (new bk(this.Cast<DirectoryTableItem>()));
+                return (new DirectoryTableItemListBase(this.Cast<DirectoryTableItem>()));
             }
 
             // METHODS
