@@ -48,10 +48,9 @@ namespace InstEdNET
         {	// get value
             get
             {
-                string tmp = this.component_table_entry;
                 // Anything not in AvailableComponents counts as new, including null; a null list
                 // throws here.
-                return (!AvailableComponents.Contains(tmp));
+                return (!AvailableComponents.Contains(this.component_table_entry));
             }
         }
 
@@ -116,10 +115,9 @@ namespace InstEdNET
         {	// get value
             get
             {
-                string tmp = this.file_table_entry;
                 // New means absent from the existing identifiers; the match is exact and
                 // case-sensitive.
-                return (!ExistingFileIdentifiers.Contains(tmp));
+                return (!ExistingFileIdentifiers.Contains(this.file_table_entry));
             }
         }
 
@@ -150,9 +148,8 @@ namespace InstEdNET
         {	// get value
             get
             {
-                string tmp = media_table_entry;
                 // A cabinet name not in the list is treated as one to be created.
-                return (!AvailableCabinetNames.Contains(tmp));
+                return (!AvailableCabinetNames.Contains(media_table_entry));
             }
         }
 

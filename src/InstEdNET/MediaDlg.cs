@@ -54,7 +54,6 @@ namespace InstEdNET
             }
 
             e.Data.GetFormats();
-            string foo = typeof(List<FileItem>).FullName;
             // Only a List<FileItem> payload is accepted; anything else gets no effect set here.
             if (e.Data.GetDataPresent(typeof(List<FileItem>).FullName, true))
             {

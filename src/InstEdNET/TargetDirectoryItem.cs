@@ -35,7 +35,7 @@ namespace InstEdNET
 
                     // check whether at least one corresponding
                     // SourceDirectoryItem is selected.
-                    bool tg_proxy_is_selected = false;
+                    bool src_proxy_is_selected = false;
 
                     using (IEnumerator<DirectoryTableItem> dir_it = this.DirItems.GetEnumerator())
                     {
@@ -45,8 +45,8 @@ namespace InstEdNET
 						if (sitem != null) {
 							// Only items with a source item are checked; any selected one leaves
 							// the source tree alone.
-							tg_proxy_is_selected = sitem.IsSelected;
-							if (tg_proxy_is_selected)
+							src_proxy_is_selected = sitem.IsSelected;
+							if (src_proxy_is_selected)
 								break;
 						}
                     }
@@ -54,7 +54,7 @@ namespace InstEdNET
                     {
                         // Passed on only when none is selected, and only to the first entry; an
                         // empty list or a missing first source item passes nothing on.
-                        if (tg_proxy_is_selected == false && this.DirItems.Count > 0 && this.DirItems[0].SourceItem != null) {
+                        if (src_proxy_is_selected == false && this.DirItems.Count > 0 && this.DirItems[0].SourceItem != null) {
                         this.DirItems[0].SourceItem.IsSelected = value;
 						}
                     }
