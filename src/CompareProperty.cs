@@ -13,7 +13,7 @@ internal partial class CompareProperty : IComparer
     /// <summary>
     /// Not assigned by the constructor; Compare looks the property up on first use.
     /// </summary>
-    private PropertyInfo p;
+    private PropertyInfo property_info;
 
     /// <summary>
     /// Arguments are stored as given, with no null check on the name or comparer.
@@ -33,10 +33,10 @@ internal partial class CompareProperty : IComparer
     /// </summary>
     public int Compare(object x, object y)
     {
-        if (p == null)
-            p = x.GetType().GetProperty(property_name);
-        object x_value = p.GetValue(x, null);
-        object y_value = p.GetValue(y, null);
+        if (property_info == null)
+            property_info = x.GetType().GetProperty(property_name);
+        object x_value = property_info.GetValue(x, null);
+        object y_value = property_info.GetValue(y, null);
         int result;
         if (value_comparer != null)
             result = value_comparer.Compare(x_value, y_value);

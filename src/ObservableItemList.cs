@@ -162,7 +162,7 @@ internal class ObservableItemList :
     public virtual event System.Collections.Specialized.NotifyCollectionChangedEventHandler CollectionChanged
     {	// add
         add
-        {	// put a stdchoice change at the front
+        {	// add a change handler
             // Handlers are combined into one multicast delegate and run in the order they
             // subscribed.
             _collection_changed_handler = (System.Collections.Specialized.NotifyCollectionChangedEventHandler)
@@ -171,7 +171,7 @@ internal class ObservableItemList :
 
         // remove
         remove
-        {	// remove a stdchoice change
+        {	// remove a change handler
             _collection_changed_handler = (System.Collections.Specialized.NotifyCollectionChangedEventHandler)
                 Delegate.Remove(_collection_changed_handler, value);
         }
@@ -189,7 +189,7 @@ internal class ObservableItemList :
     readonly cliext.CloneableItemList _container;	// proxy object maintaining state
     System.Collections.Generic.ICollection<DirectoryTableItem> _ilist;	// stores underlying state
 
-    System.Collections.Specialized.NotifyCollectionChangedEventHandler _collection_changed_handler;	// stdevent contains all registered change events
+    System.Collections.Specialized.NotifyCollectionChangedEventHandler _collection_changed_handler;	// all registered change handlers
 
     public void Dispose() { this.Dispose(true); GC.SuppressFinalize(this); }
     /// <summary>

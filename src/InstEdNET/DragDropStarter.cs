@@ -36,9 +36,7 @@ namespace InstEdNET
             {
                 dragging = true;
 
-                Point p = e.GetPosition(dragElement);
-
-                dragStart = p;
+                dragStart = e.GetPosition(dragElement);
             }
         }
 

@@ -206,7 +206,7 @@ namespace InstEdNET
         public virtual event PropertyChangedEventHandler PropertyChanged
         {	// add
             add
-            {	// put a stdchoice change at the front
+            {	// add a change handler
                 _prop_handler =
                     (PropertyChangedEventHandler)
                     Delegate.Combine(_prop_handler, value);
@@ -214,7 +214,7 @@ namespace InstEdNET
 
             // remove
             remove
-            {	// remove a stdchoice change
+            {	// remove a change handler
                 _prop_handler = (PropertyChangedEventHandler)
                     Delegate.Remove(_prop_handler, value);
             }
@@ -231,7 +231,7 @@ namespace InstEdNET
                 handler(this, new PropertyChangedEventArgs(name));
         }
 
-        PropertyChangedEventHandler _prop_handler;	// stdevent contains all registered change events
+        PropertyChangedEventHandler _prop_handler;	// all registered change handlers
 
     };
 }

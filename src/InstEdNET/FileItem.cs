@@ -38,40 +38,40 @@ namespace InstEdNET
             get { return _identifier; }
             // The old value is compared before assignment so that setting an equal value raises no
             // PropertyChanged event and grids do not refresh for nothing.
-            set { bool test = _identifier != value; _identifier = value;
-                if (test) OnPropertyChanged("Identifier");
+            set { bool changed = _identifier != value; _identifier = value;
+                if (changed) OnPropertyChanged("Identifier");
                 }
         }
-        public string Component { get { return _component; } set { bool test = _component != value; _component = value;
-        if (test) OnPropertyChanged("Component"); } }
-        public string TargetFilename { get { return _target_name; } set { bool test = _target_name != value; _target_name = value;
-        if (test) OnPropertyChanged("TargetFilename"); } }
-        public string SourceFilename { get { return _source_name; } set { bool test = _source_name != value; _source_name = value;
-        if (test) OnPropertyChanged("SourceFilename"); }}
-        public string Directory { get { return _directory; } set { bool test = _directory != value; _directory = value;
-        if (test) OnPropertyChanged("Directory"); } }
+        public string Component { get { return _component; } set { bool changed = _component != value; _component = value;
+        if (changed) OnPropertyChanged("Component"); } }
+        public string TargetFilename { get { return _target_name; } set { bool changed = _target_name != value; _target_name = value;
+        if (changed) OnPropertyChanged("TargetFilename"); } }
+        public string SourceFilename { get { return _source_name; } set { bool changed = _source_name != value; _source_name = value;
+        if (changed) OnPropertyChanged("SourceFilename"); }}
+        public string Directory { get { return _directory; } set { bool changed = _directory != value; _directory = value;
+        if (changed) OnPropertyChanged("Directory"); } }
         /// <summary>
         /// Joins the cabinet of each media item with ", ", e.g. two items with cabinets A and B
         /// give "A, B"; no media items give an empty string. It raises no change event of its own.
         /// </summary>
-        public string Cabinet { get { string m_list = ""; foreach (MediaItem item in _media_items) 
-                                        { m_list += (m_list.Length == 0 ? "" : ", ") + item.Cabinet; } 
-                                      return m_list; } }
-        public string TargetPath { get { return _target_path; } set { bool test = _target_path != value; _target_path = value;
-        if (test) OnPropertyChanged("TargetPath"); } }
-        public string SourcePath { get { return _source_path; } set { bool test = _source_path != value; _source_path = value;
-        if (test) OnPropertyChanged("SourcePath"); } }
+        public string Cabinet { get { string cabinets = ""; foreach (MediaItem item in _media_items) 
+                                        { cabinets += (cabinets.Length == 0 ? "" : ", ") + item.Cabinet; } 
+                                      return cabinets; } }
+        public string TargetPath { get { return _target_path; } set { bool changed = _target_path != value; _target_path = value;
+        if (changed) OnPropertyChanged("TargetPath"); } }
+        public string SourcePath { get { return _source_path; } set { bool changed = _source_path != value; _source_path = value;
+        if (changed) OnPropertyChanged("SourcePath"); } }
 
-        public DirectoryTableItem DirItem { get { return _dir_item; } set { bool test = _dir_item != value; _dir_item = value;
-        if (test) OnPropertyChanged("DirItem"); } }
+        public DirectoryTableItem DirItem { get { return _dir_item; } set { bool changed = _dir_item != value; _dir_item = value;
+        if (changed) OnPropertyChanged("DirItem"); } }
         /// <summary>
         /// The list is created once in the constructor and never replaced, so callers add or remove
         /// media through this reference.
         /// </summary>
         public IList<MediaItem> MediaItems { get { return _media_items; } }
 
-        public bool IsSelected { get { return _selected; } set { bool test = _selected != value; _selected = value;
-        if (test) OnPropertyChanged("IsSelected"); } }
+        public bool IsSelected { get { return _selected; } set { bool changed = _selected != value; _selected = value;
+        if (changed) OnPropertyChanged("IsSelected"); } }
 
         //* INotifyPropertyChanged Members **********************************
 

@@ -87,34 +87,34 @@ namespace InstEdNET
 		/// Selects a tree node programmatically and shows its directory entries and files, without
 		/// waiting for keyboard focus the way OnSelectedItemChanged does.
 		/// </summary>
-		public void set_active_directory_tv_item(TreeView tv, DirectoryTVItem target_item)
+		public void set_active_directory_tv_item(TreeView tv, DirectoryTVItem item)
 		{
-			target_item.IsSelected = true;
+			item.IsSelected = true;
 
-			ListView source = tv == tv_source ? lv_source_dirs : lv_target_dirs;
+			ListView lv = tv == tv_source ? lv_source_dirs : lv_target_dirs;
 			ListView other = tv == tv_source ? lv_target_dirs : lv_source_dirs;
-			source.ItemsSource = target_item.DirItems;
-			auto_size_lv(source);
-			source.SelectAll();
+			lv.ItemsSource = item.DirItems;
+			auto_size_lv(lv);
+			lv.SelectAll();
 			other.SelectedItems.Clear();
 
 			// Indexes DirItems[0] without checking, so every tree item reaching here must carry at
 			// least one directory entry.
-			jump_to_dir(target_item.DirItems[0]);
+			jump_to_dir(item.DirItems[0]);
 
 			// The tree may select the node only in a later layout pass, so the file list of the
 			// node handed in is rebuilt in place.
-			ObservableFileItemList items = target_item.FileItems;
+			ObservableFileItemList items = item.FileItems;
 			items.Clear();
 
 			// Only entries still selected in the list after SelectAll contribute files.
-			foreach (DirectoryTableItem dir in target_item.DirItems)
-				if (source.SelectedItems.Contains(dir))
-					foreach (FileItem FileItem in dir.FileItems)
-						items.Add(FileItem);
+			foreach (DirectoryTableItem dir in item.DirItems)
+				if (lv.SelectedItems.Contains(dir))
+					foreach (FileItem file in dir.FileItems)
+						items.Add(file);
 
 			lv_files.ItemsSource = items;
-			lv_files.BorderBrush = source.BorderBrush;
+			lv_files.BorderBrush = lv.BorderBrush;
 			auto_size_lv(lv_files);
 		}
 
@@ -283,7 +283,7 @@ namespace InstEdNET
 			object selected_item = tv.SelectedItem;
 			if (selected_item == null)
 				return;
-			DirectoryTVItem item = (DirectoryTVItem)(selected_item);
+			DirectoryTVItem item = (DirectoryTVItem)selected_item;
 
 			// When an item is selected, it is supposed to get keyboard focus. But
 			// that doesn't seem to be happening right away, so we have to specifically
@@ -307,8 +307,8 @@ namespace InstEdNET
 					items.Clear();
 
 					foreach (DirectoryTableItem dir in item.DirItems)
-						foreach (FileItem FileItem in dir.FileItems)
-							items.Add(FileItem);
+						foreach (FileItem file in dir.FileItems)
+							items.Add(file);
 
 					lv_files.ItemsSource = items;
 					lv_files.BorderBrush = lv.BorderBrush;
@@ -361,9 +361,8 @@ namespace InstEdNET
 							direction = ListSortDirection.Ascending;
 					}
 
-					string header = (string)headerClicked.Column.Header;
 					ICollectionView dataView = CollectionViewSource.GetDefaultView(listView.ItemsSource);
-					string binding = ((Binding)(headerClicked.Column.DisplayMemberBinding)).Path.Path;
+					string binding = ((Binding)headerClicked.Column.DisplayMemberBinding).Path.Path;
 
 					// Lists that can sort themselves stably are sorted in place, and all others
 					// fall back to a custom sort on the collection view.
@@ -464,23 +463,23 @@ namespace InstEdNET
 			{
 				try
 				{
-					((IDisposable)_broker).Dispose();
+					_broker.Dispose();
 				}
 				finally
 				{
 					try
 					{
-						((IDisposable)target_map).Dispose();
+						target_map.Dispose();
 					}
 					finally
 					{
 						try
 						{
-							((IDisposable)source_map).Dispose();
+							source_map.Dispose();
 						}
 						finally
 						{
-							((IDisposable)dir_map).Dispose();
+							dir_map.Dispose();
 						}
 					}
 				}

@@ -74,11 +74,11 @@ namespace InstEdNET
                 PropertyChanged {
                     add {
                         _prop_handler = (PropertyChangedEventHandler)
-                            (Delegate.Combine(_prop_handler, value));
+                            Delegate.Combine(_prop_handler, value);
                     }
                     remove {
                         _prop_handler = (PropertyChangedEventHandler)
-                            (Delegate.Remove(_prop_handler, value));
+                            Delegate.Remove(_prop_handler, value);
                     }
                 }
             public void OnPropertyChanged(string name)

@@ -36,12 +36,10 @@ namespace InstEdNET
                     // TargetDirectoryItem is selected.
                     bool tg_proxy_is_selected = false;
 
-                    using (IEnumerator<DirectoryTableItem> dir_it = this.DirItems.GetEnumerator())
-                    {
-                    while (dir_it.MoveNext())
+                    foreach (DirectoryTableItem dir in this.DirItems)
                     {
 
-						TargetDirectoryItem tdi = dir_it.Current.TargetItem;
+						TargetDirectoryItem tdi = dir.TargetItem;
 						if ( tdi != null ) {
 							// A selected target item stops the scan; items without a target are
 							// skipped.
@@ -49,7 +47,6 @@ namespace InstEdNET
 							if ( tg_proxy_is_selected )
 								break;
 						}
-                    }
                     }
 
                     // As on the target side, an empty list has no first item to pass the value on to.

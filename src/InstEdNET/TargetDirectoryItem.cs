@@ -37,11 +37,9 @@ namespace InstEdNET
                     // SourceDirectoryItem is selected.
                     bool src_proxy_is_selected = false;
 
-                    using (IEnumerator<DirectoryTableItem> dir_it = this.DirItems.GetEnumerator())
-                    {
-                    while (dir_it.MoveNext()) {
+                    foreach (DirectoryTableItem dir in this.DirItems) {
 
-						SourceDirectoryItem sitem = dir_it.Current.SourceItem;
+						SourceDirectoryItem sitem = dir.SourceItem;
 						if (sitem != null) {
 							// Only items with a source item are checked; any selected one leaves
 							// the source tree alone.
@@ -50,13 +48,11 @@ namespace InstEdNET
 								break;
 						}
                     }
-                    }
-                    {
-                        // Passed on only when none is selected, and only to the first entry; an
-                        // empty list or a missing first source item passes nothing on.
-                        if (src_proxy_is_selected == false && this.DirItems.Count > 0 && this.DirItems[0].SourceItem != null) {
+
+                    // Passed on only when none is selected, and only to the first entry; an
+                    // empty list or a missing first source item passes nothing on.
+                    if (src_proxy_is_selected == false && this.DirItems.Count > 0 && this.DirItems[0].SourceItem != null) {
                         this.DirItems[0].SourceItem.IsSelected = value;
-						}
                     }
 
                     // The flag is not reset if a setter above throws, and later selection changes

@@ -6,7 +6,7 @@ namespace cliext
     namespace impl
     {
         internal class SourceDirectoryTraits : TreeTraits<string, SourceDirectoryItem>
-        {	// makes elements for the target directory map
+        {	// makes elements for the source directory map
         }
 
         internal class SourceDirectoryTreeBase : TreeCore<string, SourceDirectoryItem, SourceDirectoryIterator>
