@@ -83,7 +83,7 @@ namespace InstEdNET
         {
             if (disposing)
             {
-                ((IDisposable)_features).Dispose();
+                _features.Dispose();
             }
         }
 

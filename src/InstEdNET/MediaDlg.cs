@@ -53,11 +53,10 @@ namespace InstEdNET
                 _last_drop_target_brush = null;
             }
 
-            e.Data.GetFormats();
             // Only a List<FileItem> payload is accepted; anything else gets no effect set here.
             if (e.Data.GetDataPresent(typeof(List<FileItem>).FullName, true))
             {
-                Point p = e.GetPosition(lb_media_items);
+                Point p;
 
                 e.Handled = true;
                 // Default to no drop; Move is granted only once a valid target row is found.
@@ -127,11 +126,11 @@ namespace InstEdNET
 
             if (e.Data.GetDataPresent(typeof(List<FileItem>).FullName, true))
             {
-                List<FileItem> fi = (List<FileItem>)e.Data.GetData(typeof(List<FileItem>).FullName, true);
+                List<FileItem> dropped_files = (List<FileItem>)e.Data.GetData(typeof(List<FileItem>).FullName, true);
                 // An empty list changes nothing and leaves the event unhandled.
-                if (fi.Count > 0)
+                if (dropped_files.Count > 0)
                 {
-                        Point p = e.GetPosition(lb_media_items);
+                        Point p;
 
 
                         e.Handled = true;
@@ -158,8 +157,6 @@ namespace InstEdNET
                                 }
                             }
 
-                            MediaItem selected_media_item = (MediaItem)lb_media_items.SelectedItem;
-
                             if (lvim != null)
                             {
                                 MediaItem target = lvim.DataContext as MediaItem;
@@ -173,7 +170,7 @@ namespace InstEdNET
                                         using (cliext.TreeMap by_cab = new cliext.TreeMap())
                                         {
                                             GenericPair<cliext.TreeIterator, bool> inserted = null;
-                                            foreach (FileItem f in fi)
+                                            foreach (FileItem f in dropped_files)
                                             {
                                                 uint cab_index;
                                                 // Files with no cabinet, or no cabinet identifier,
@@ -188,31 +185,27 @@ namespace InstEdNET
                                                     cab_index = 0x80000000;
                                                 }
 
-                                                cliext.TreeIterator not_found = ((cliext.impl.IMapContainer)by_cab).end();
+                                                cliext.TreeIterator not_found = by_cab.end();
                                                 // Create the bucket on first sight of a cabinet
                                                 // index so the Add below always finds a list.
-                                                if (((cliext.impl.IMapContainer)by_cab).find((int)cab_index).equal_to(ref not_found))
+                                                if (by_cab.find((int)cab_index).equal_to(ref not_found))
                                                 {
-                                                    List<FileItem> ll = new List<FileItem>();
-                                                    cliext.KeyListPair entry = new cliext.KeyListPair((int)cab_index, ll);
-                                                    by_cab.insert(ref inserted, entry);
+                                                    by_cab.insert(ref inserted, new cliext.KeyListPair((int)cab_index, new List<FileItem>()));
                                                 }
 
-                                                ((cliext.impl.TreeDictionaryBase)by_cab)[(int)cab_index].Add(f);
+                                                by_cab[(int)cab_index].Add(f);
                                             }
 
-                                            cliext.TreeIterator i = ((cliext.impl.IMapContainer)by_cab).begin();
-                                            cliext.TreeIterator end = ((cliext.impl.IMapContainer)by_cab).end();
+                                            cliext.TreeIterator i = by_cab.begin();
+                                            cliext.TreeIterator end = by_cab.end();
                                             while (i.op_Inequality(ref end))
                                             {
-                                                ref GenericPair<int, List<FileItem>> p2 = ref i.get_ref();
-
-                                                Module1.reassign_files_to_media(_broker, this, target, p2.second);
+                                                Module1.reassign_files_to_media(_broker, this, target, i.get_ref().second);
 
                                                 i = cliext.TreeIterator.op_Increment(ref i);
                                                 // End is re-read each pass in case reassignment
                                                 // affects the map's end iterator.
-                                                end = ((cliext.impl.IMapContainer)by_cab).end();
+                                                end = by_cab.end();
                                             }
                                         }
                                     }
@@ -264,9 +257,7 @@ namespace InstEdNET
             if (!_suppress_selection_updates && lv_files.SelectedItem != null)
             {
                 FileItem fi = (FileItem)lv_files.SelectedItem;
-                // The dialog handle is read from byte offset 140 inside the broker; the offset
-                // depends on the broker's memory layout.
-                Module1.ResolveDialogHandle((msclr.NativeRef*)((byte*)_broker + 140)).jump_to_file(fi);
+                Module1.GetMsiFilesDlg(_broker).jump_to_file(fi);
 
                 // Set while selecting the cabinet so selection events caused by that change do not
                 // re-enter this handler.

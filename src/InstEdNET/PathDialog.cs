@@ -93,8 +93,7 @@ namespace InstEdNET
             fd.Multiselect = false;
             fd.Filter = "Text files|*.txt|All Files|*.*";
 
-            bool? result = fd.ShowDialog();
-            if (result == true)
+            if (fd.ShowDialog() == true)
             {
                 _path_tb.Text = fd.FileName;
             }
