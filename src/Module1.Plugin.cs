@@ -97,14 +97,14 @@ internal unsafe partial class Module1
   /// </summary>
   internal static void MapDirectoryTree(DirectoryTableItem item, SourceDirectoryMap source_map, TargetDirectoryMap target_map, SourceDirectoryItem source_root, TargetDirectoryItem target_root, [MarshalAs(UnmanagedType.U1)] bool recurse)
   {
-    string text = item.SourcePath;
+    string source_path = item.SourcePath;
     // An empty source path maps to the root "SourceDir" itself rather than "SourceDir\".
-    if (text.Length == 0)
-      text = "SourceDir";
+    if (source_path.Length == 0)
+      source_path = "SourceDir";
     else
-      text = "SourceDir\\" + text;
+      source_path = "SourceDir\\" + source_path;
     TargetDirectoryItem targetItem = FindOrCreateTargetDirectory(item.TargetPath, target_root, target_map);
-    SourceDirectoryItem sourceItem = FindOrCreateSourceDirectory(text, source_root, source_map);
+    SourceDirectoryItem sourceItem = FindOrCreateSourceDirectory(source_path, source_root, source_map);
     item.TargetItem = targetItem;
     item.SourceItem = sourceItem;
     targetItem.DirItems.Add(item);
@@ -113,20 +113,8 @@ internal unsafe partial class Module1
     sourceItem.UpdateHasFiles();
     if (!recurse)
       return;
-    IEnumerator<DirectoryTableItem> enumerator = item.Children.GetEnumerator();
-    try
-    {
-      while (enumerator.MoveNext())
-      {
-        DirectoryTableItem current = enumerator.Current;
-        MapDirectoryTree(current, source_map, target_map, source_root, target_root, true);
-      }
-    }
-    finally
-    {
-      if (enumerator != null)
-        enumerator.Dispose();
-    }
+    foreach (DirectoryTableItem child in item.Children)
+      MapDirectoryTree(child, source_map, target_map, source_root, target_root, true);
   }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -196,55 +184,52 @@ internal unsafe partial class Module1
   /// The dialog lives behind a GCHandle stored as an int at offset 140; SetMsiFilesDlg writes the
   /// same slot.
   /// </summary>
-  internal static MSIFilesDlg GetMsiFilesDlg(DlgToTableBroker* RO_this) => ResolveDialogHandle((NativeRef*)((byte*)RO_this + 140));
+  internal static MSIFilesDlg GetMsiFilesDlg(DlgToTableBroker* broker) => ResolveDialogHandle((NativeRef*)((byte*)broker + 140));
 
   /// <summary>
   /// The int is read back as a GCHandle's IntPtr, so the slot must hold a live handle or Target
   /// fails.
   /// </summary>
-  internal static MSIFilesDlg ResolveDialogHandle(NativeRef* RO_this) => (MSIFilesDlg)((GCHandle)new IntPtr(*(int*)RO_this)).Target;
+  internal static MSIFilesDlg ResolveDialogHandle(NativeRef* slot) => (MSIFilesDlg)((GCHandle)new IntPtr(*(int*)slot)).Target;
 
-  internal static void SetMsiFilesDlg(DlgToTableBroker* RO_this, MSIFilesDlg dlg)
+  internal static void SetMsiFilesDlg(DlgToTableBroker* broker, MSIFilesDlg dlg)
   {
-    SetDialogTarget((NativeRef*)((byte*)RO_this + 140), dlg);
+    SetDialogTarget((NativeRef*)((byte*)broker + 140), dlg);
   }
 
-    internal static unsafe void CloseFilesDialog(InstEdNET.DlgToTableBroker* b, EditableMsiFileTab* c) {
-        GetDialogTarget((msclr.NativeRef*)((byte*)b + 136)).Close();
+    internal static unsafe void CloseFilesDialog(InstEdNET.DlgToTableBroker* view, EditableMsiFileTab* tab) {
+        GetDialogTarget((msclr.NativeRef*)((byte*)view + 136)).Close();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe msclr.NativeRef* AllocateDialogHandle(msclr.NativeRef* b) {
+    internal static unsafe msclr.NativeRef* AllocateDialogHandle(msclr.NativeRef* slot) {
         var gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *(int*)b = (int)(System.IntPtr)gcHandle;
+        *(int*)slot = (int)(System.IntPtr)gcHandle;
 
-        return b;
+        return slot;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeDialogHandle(msclr.NativeRef* b) {
-        System.IntPtr pv = new System.IntPtr(*(int*)b);
-        var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
+    internal static unsafe void FreeDialogHandle(msclr.NativeRef* slot) {
+        var gcHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot);
         gcHandle.Free();
 
-        *(int*)b = 0;
+        *(int*)slot = 0;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe msclr.NativeRef* SetDialogTarget(msclr.NativeRef* b, InstEdNET.MSIFilesDlg t) {
-        System.IntPtr pv = new System.IntPtr(*(int*)b);
-        var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
-        gcHandle.Target = t;
+    internal static unsafe msclr.NativeRef* SetDialogTarget(msclr.NativeRef* slot, InstEdNET.MSIFilesDlg dlg) {
+        var gcHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot);
+        gcHandle.Target = dlg;
 
-        return b;
+        return slot;
     }
 
     /// <summary>
     /// Returns null while the handle has no target yet.
     /// </summary>
-    internal static unsafe InstEdNET.MSIFilesDlg GetDialogTarget(msclr.NativeRef* b) {
-        System.IntPtr pv = new System.IntPtr(*(int*)b);
-        var gcHandle = (System.Runtime.InteropServices.GCHandle)pv;
+    internal static unsafe InstEdNET.MSIFilesDlg GetDialogTarget(msclr.NativeRef* slot) {
+        var gcHandle = (System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)slot);
         
         return (InstEdNET.MSIFilesDlg)gcHandle.Target;
     }
@@ -272,10 +257,10 @@ internal unsafe partial class Module1
     /// The File Manager is closing: its GCHandle is freed and the tab forgets it. The window's
     /// DialogBrokerHandle frees the broker itself afterwards.
     /// </summary>
-    internal static void close_files_dlg(DlgToTableBroker* b)
+    internal static void close_files_dlg(DlgToTableBroker* broker)
     {
-        FreeDialogHandle((NativeRef*)((byte*)b + 140));
-        b->tab->files_dlg = null;
+        FreeDialogHandle((NativeRef*)((byte*)broker + 140));
+        broker->tab->files_dlg = null;
     }
 
     [DllImport("user32.dll")]
@@ -291,9 +276,9 @@ internal unsafe partial class Module1
         GCHandle.FromIntPtr(index->items).Free();
     }
 
-    internal static void show_feature_references(DlgToTableBroker* b, string feature)
+    internal static void show_feature_references(DlgToTableBroker* broker, string feature)
     {
-        b->tab->package().show_feature_references(feature);
+        broker->tab->package().show_feature_references(feature);
     }
 
     /// <summary>
@@ -301,9 +286,9 @@ internal unsafe partial class Module1
     /// left out, the user picks their feature, and each remaining file gets its table rows and
     /// appears in its directory in both trees.
     /// </summary>
-    internal static void files_dropped(DlgToTableBroker* b, DirectoryTableItem dir, FileAdditionList adds)
+    internal static void files_dropped(DlgToTableBroker* broker, DirectoryTableItem dir, FileAdditionList adds)
     {
-        MSIFilesDlg dlg = GetMsiFilesDlg(b);
+        MSIFilesDlg dlg = GetMsiFilesDlg(broker);
         string errors = "";
         foreach (FileAddition a in adds)
             if (a.error.Length != 0)
@@ -319,7 +304,7 @@ internal unsafe partial class Module1
             return;
 
         string feature;
-        using (FeaturesDlg features_dlg = new FeaturesDlg(b, FeaturesDlg.Mode.SELECT))
+        using (FeaturesDlg features_dlg = new FeaturesDlg(broker, FeaturesDlg.Mode.SELECT))
         {
             features_dlg.Owner = dlg;
             if (features_dlg.ShowDialog() != true || features_dlg.tv_features.SelectedItem == null)
@@ -327,7 +312,7 @@ internal unsafe partial class Module1
             feature = ((FeatureTreeItem)features_dlg.tv_features.SelectedItem).Identifier;
         }
 
-        InstEd.MsiPackage package = b->tab->package();
+        InstEd.MsiPackage package = broker->tab->package();
         FillFileAdditions(package, dlg.source_folder, dir.Name, dir.SourcePath, dir.TargetPath, feature, adds);
         foreach (FileAddition a in adds)
         {
@@ -514,15 +499,15 @@ internal unsafe partial class Module1
     /// <summary>
     /// Opens the Media Manager on the package's media and all its files.
     /// </summary>
-    internal static void manage_media(DlgToTableBroker* b)
+    internal static void manage_media(DlgToTableBroker* broker)
     {
-        MSIFilesDlg dlg = GetMsiFilesDlg(b);
+        MSIFilesDlg dlg = GetMsiFilesDlg(broker);
         ObservableFileItemList all_files = new ObservableFileItemList();
         DirectoryTableIterator end = dlg.dir_map.end();
         for (DirectoryTableIterator it = dlg.dir_map.begin(); it.op_Inequality(ref end); it = DirectoryTableIterator.op_Increment(ref it))
             foreach (FileItem file in it.get_ref().second.FileItems)
                 all_files.Add(file);
-        MediaDlg media_dlg = new MediaDlg(b, dlg.media_items, all_files);
+        MediaDlg media_dlg = new MediaDlg(broker, dlg.media_items, all_files);
         media_dlg.Owner = dlg;
         media_dlg.ShowDialog();
     }
@@ -532,9 +517,9 @@ internal unsafe partial class Module1
     /// the files leave their media's file lists for the target's, and the media they left and the
     /// target are marked Changed.
     /// </summary>
-    internal static void reassign_files_to_media(DlgToTableBroker* b, MediaDlg dlg, MediaItem target, List<FileItem> files)
+    internal static void reassign_files_to_media(DlgToTableBroker* broker, MediaDlg dlg, MediaItem target, List<FileItem> files)
     {
-        RenumberSequences(b->tab->package(), files.Select(file => file.Identifier).ToList(), target.Identifier.Value);
+        RenumberSequences(broker->tab->package(), files.Select(file => file.Identifier).ToList(), target.Identifier.Value);
         foreach (FileItem file in files)
         {
             foreach (MediaItem source in file.MediaItems)
@@ -589,9 +574,9 @@ internal unsafe partial class Module1
     /// order; media without a cabinet hold no files to build. A cabinet that fails is reported and
     /// stays Changed.
     /// </summary>
-    internal static void rebuild_media(DlgToTableBroker* b, List<MediaItem> media_items)
+    internal static void rebuild_media(DlgToTableBroker* broker, List<MediaItem> media_items)
     {
-        InstEd.MsiPackage package = b->tab->package();
+        InstEd.MsiPackage package = broker->tab->package();
         foreach (MediaItem media in media_items)
         {
             if (string.IsNullOrEmpty(media.Cabinet))

@@ -182,7 +182,7 @@ internal class ObservableFileItemList : System.Collections.Generic.IList<FileIte
     {
         if (disposing)
         {
-            ((IDisposable)_container).Dispose();
+            _container.Dispose();
         }
     }
 

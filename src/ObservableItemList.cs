@@ -195,7 +195,7 @@ internal class ObservableItemList :
     /// <summary>
     /// Only the container is disposed; subscribed handlers are kept.
     /// </summary>
-    protected virtual void Dispose(bool disposing) { if (disposing) { ((IDisposable)_container).Dispose(); } }
+    protected virtual void Dispose(bool disposing) { if (disposing) { _container.Dispose(); } }
 
     public void DoNothing()
     { }

@@ -172,12 +172,7 @@ protected virtual void Dispose(bool _Disposing)
 			{	// clean up
 			if (_Disposing)
 				{	// destroy nongarbage resources
-				// The container is disposed in a finally block, so it is disposed even if the try
-				// block is later given cleanup that throws.
-				try
-					{}
-				finally
-					{((System.IDisposable)this._container).Dispose();}
+				this._container.Dispose();
 				}
 			}
 

@@ -47,11 +47,10 @@ namespace cliext
 
             public FileItemNode prev_node()
             {	// get predecessor pointer
-                FileItemNode _Pnode;
                 // Throws if the predecessor is the head, so iteration backward stops at the first
                 // element.
-                if ((_Pnode = _Prev) != _Head && _Head != null)
-                    return (_Pnode);
+                if (_Prev != _Head && _Head != null)
+                    return (_Prev);
                 else
                     throw new System.InvalidOperationException();
             }

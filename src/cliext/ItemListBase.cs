@@ -77,8 +77,8 @@ namespace cliext
             {	// find node with value
                 // The walk ends on returning to the head, so the sentinel's value is never
                 // compared.
-                for (DirectoryTableItemNode _Node = _Myhead, _Pnode =
-                        _Node._Next; _Pnode != _Myhead; _Pnode = _Pnode.next_node())
+                for (DirectoryTableItemNode _Pnode = _Myhead._Next;
+                        _Pnode != _Myhead; _Pnode = _Pnode.next_node())
                     if (_Val.Equals(_Pnode._Myval))
                         return (true);
                 return (false);
@@ -87,8 +87,8 @@ namespace cliext
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             bool System.Collections.Generic.ICollection<DirectoryTableItem>.Remove(DirectoryTableItem _Val)
             {	// find node with value
-                for (DirectoryTableItemNode _Node = _Myhead, _Pnode =
-                        _Node._Next; _Pnode != _Myhead; _Pnode = _Pnode.next_node())
+                for (DirectoryTableItemNode _Pnode = _Myhead._Next;
+                        _Pnode != _Myhead; _Pnode = _Pnode.next_node())
                     if (_Val.Equals(_Pnode._Myval))
                     {	// erase node and return
                         // Only the first matching node is erased; later duplicates stay.
